@@ -1,4 +1,3 @@
-using GameEvent;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

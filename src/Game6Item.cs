@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DynamicBone;
 using UnityEngine.Events;
 /// <summary>
 /// A number tile; tapping adds its value to the page's running sum.

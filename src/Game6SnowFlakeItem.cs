@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using DataModel;
 using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.UI;

@@ -178,8 +178,7 @@ public class GameCommonPnl : HotFixBaseInheritMono
             }
             if (imgProgressBar.fillAmount >= 0.75f)
             {
-                // The third trophy uses Colorlists[1], the same color as the second.
-                TophyLists[2].transform.GetChild(1).GetComponent<Image>().color = Colorlists[1];
+                TophyLists[2].transform.GetChild(1).GetComponent<Image>().color = Colorlists[2];
                 TophyLists[2].transform.GetChild(2).GetComponent<Image>().sprite = SmallTophy;
             }
             if (imgProgressBar.fillAmount >= 1)

@@ -32,5 +32,15 @@ public class LogUtils
     // A stack trace mentioning _ProjectionParams is dropped even when the message passed.
     if (!string.IsNullOrEmpty(stackTrace)){ if(stackTrace.IndexOf("_ProjectionParams")>=0){return;}
     }
+        // The file is opened once, in append mode, and flushed on every write.
+        if (logWrite == null)
+        {
+            logErrorPath = Path.Combine(Application.persistentDataPath, "log.txt");
+            logWrite = new StreamWriter(logErrorPath, true);
+            logWrite.AutoFlush = true;
+        }
+        logWrite.WriteLine(string.Format("[{0}] {1}: {2}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), type, condition));
+        if (!string.IsNullOrEmpty(stackTrace))
+            logWrite.WriteLine(stackTrace);
     }
 }

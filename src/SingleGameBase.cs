@@ -67,6 +67,9 @@ public abstract class SingleGameBase : HotFixBaseInheritMono {
         _languageConfig =
             SingleGameManager.Instance.GetGameJsonData("Game" + gameModel.gameConfig.commonConfig.gameId +
                                                        "LanguageConfig");
+        _audioConfig =
+            SingleGameManager.Instance.GetGameJsonData("Game" + gameModel.gameConfig.commonConfig.gameId +
+                                                       ConfigConstantUtils.AudioConfig);
     }
 
     /// <summary>
@@ -379,8 +382,6 @@ public abstract class SingleGameBase : HotFixBaseInheritMono {
     public JsonData GetAudioConfig(string configTag) {
         if (CheckHotFixMethod()) { return (JsonData)InvokeHotFix(configTag);}
         JsonData returnConfig = null;
-        // Nothing assigns _audioConfig here, so while it stays null every lookup returns null and
-        // no configured sound plays.
         if (_audioConfig != null) {
             returnConfig = MiscUtils.MathJsonByIndex(_audioConfig, configTag, "AudioTag");
         }

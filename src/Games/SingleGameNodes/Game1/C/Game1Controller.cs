@@ -127,7 +127,7 @@ namespace Games.SingleGameNodes.Game1.C
                     }
                     else
                     {
-                        item.ItemType = Game1ItemType.NonAnswer;
+                        item.ItemType = Game1ItemType.IncorrectAnswer;
                     }
                 }
             }

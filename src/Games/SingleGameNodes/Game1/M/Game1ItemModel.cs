@@ -1,5 +1,4 @@
 using System;
-using GameConfig;
 using Random = UnityEngine.Random;
 
 namespace Games.SingleGameNodes.Game1.M

@@ -1,5 +1,4 @@
 using System.Linq;
-using GameConfig;
 using LitJson;
 
 namespace Games.SingleGameNodes.Game1.M

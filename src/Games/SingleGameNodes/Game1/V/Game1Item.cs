@@ -1,5 +1,4 @@
 using System;
-using GameConfig;
 using Games.SingleGameNodes.Game1.C;
 using UnityEngine;
 using UnityEngine.Events;

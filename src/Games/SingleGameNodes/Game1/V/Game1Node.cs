@@ -3,7 +3,6 @@ using Games.SingleGameNodes.Game1.M;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using GameConfig;
 using System.Collections;
 using UnityEngine.Events;
 

@@ -1,0 +1,7 @@
+/// <summary>
+/// 教学类型
+/// </summary>
+public enum GameTeachingTypeEnum
+{
+    Normal
+}

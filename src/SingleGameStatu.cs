@@ -1,0 +1,9 @@
+/// <summary>
+/// 单机游戏状态
+/// </summary>
+public enum SingleGameStatu
+{
+    GamePlaying,
+    GameAnimationPlaying,
+    GameRoundOver
+}

@@ -1,0 +1,44 @@
+// Stand-in for the Unity engine (UnityEngine): the RGBA colour value type with one byte a channel.
+using System;
+
+namespace UnityEngine
+{
+    public struct Color32
+    {
+        public byte r;
+        public byte g;
+        public byte b;
+        public byte a;
+
+        public Color32(byte r, byte g, byte b, byte a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        /// <summary>
+        /// Each channel is clamped to 0..1 and rounded to the nearest of 0..255, as in Unity.
+        /// </summary>
+        public static implicit operator Color32(Color c)
+        {
+            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+        }
+
+        public static implicit operator Color(Color32 c)
+        {
+            return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+        }
+
+        private static byte ToByte(float value)
+        {
+            return (byte)Math.Round(Mathf.Clamp01(value) * 255f);
+        }
+
+        public override string ToString()
+        {
+            return $"RGBA({r}, {g}, {b}, {a})";
+        }
+    }
+}

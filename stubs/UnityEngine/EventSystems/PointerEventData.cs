@@ -1,0 +1,35 @@
+// Stand-in for the Unity engine (UnityEngine.EventSystems): the data of a pointer (finger or mouse) event.
+namespace UnityEngine.EventSystems
+{
+    /// <summary>
+    /// Filled by whoever sends the events (the host): positions are in screen pixels.
+    /// </summary>
+    public class PointerEventData : BaseEventData
+    {
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+        {
+        }
+
+        /// <summary>The object the pointer is over.</summary>
+        public GameObject pointerEnter { get; set; }
+
+        /// <summary>The object that received the pointer down.</summary>
+        public GameObject pointerPress { get; set; }
+
+        /// <summary>The object that receives the drag.</summary>
+        public GameObject pointerDrag { get; set; }
+
+        public bool eligibleForClick { get; set; }
+
+        /// <summary>The current pointer position.</summary>
+        public Vector2 position { get; set; }
+
+        /// <summary>The movement since the last event.</summary>
+        public Vector2 delta { get; set; }
+
+        /// <summary>Where the pointer went down.</summary>
+        public Vector2 pressPosition { get; set; }
+
+        public bool dragging { get; set; }
+    }
+}

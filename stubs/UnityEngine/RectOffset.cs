@@ -1,0 +1,60 @@
+// Stand-in for the Unity engine (UnityEngine): the padding of a layout (left, right, top, bottom).
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public class RectOffset
+    {
+        [SerializeField] private int m_Left;
+        [SerializeField] private int m_Right;
+        [SerializeField] private int m_Top;
+        [SerializeField] private int m_Bottom;
+
+        public RectOffset()
+        {
+        }
+
+        public RectOffset(int left, int right, int top, int bottom)
+        {
+            this.left = left;
+            this.right = right;
+            this.top = top;
+            this.bottom = bottom;
+        }
+
+        public int left
+        {
+            get { return m_Left; }
+            set { m_Left = value; }
+        }
+
+        public int right
+        {
+            get { return m_Right; }
+            set { m_Right = value; }
+        }
+
+        public int top
+        {
+            get { return m_Top; }
+            set { m_Top = value; }
+        }
+
+        public int bottom
+        {
+            get { return m_Bottom; }
+            set { m_Bottom = value; }
+        }
+
+        public int horizontal
+        {
+            get { return left + right; }
+        }
+
+        public int vertical
+        {
+            get { return top + bottom; }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine (UnityEngine): simulated time, advanced frame by frame by the host
+// (EngineLoop.Frame); nothing sleeps.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; internal set; }
+        public static float deltaTime { get; internal set; }
+        public static float unscaledTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
+        public static float realtimeSinceStartup { get; internal set; }
+        public static int frameCount { get; internal set; }
+        public static float timeScale { get; set; } = 1;
+    }
+}
