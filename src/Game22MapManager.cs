@@ -264,9 +264,9 @@ public class Game22MapManager : HotFixBaseInheritMono
         }
         else
         {
-            // In sequence mode, turn k (counting from 1) uses flipMode[k % Count]; with flipCount
-            // 3 and modes [a,b], the turns use b, a, b, so the first entry comes last.
-            return (Game7MapFlipType)_currentConfig.flipMode[(_currentConfig.flipCount - flipCount + 1) % _currentConfig.flipMode.Count];
+            // In sequence mode, turn k (counting from 1) uses flipMode[(k - 1) % Count]; with
+            // flipCount 3 and modes [a,b], the turns use a, b, a.
+            return (Game7MapFlipType)_currentConfig.flipMode[(_currentConfig.flipCount - flipCount) % _currentConfig.flipMode.Count];
         }
     }
 }

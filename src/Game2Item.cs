@@ -92,7 +92,7 @@ public class Game2Item : HotFixBaseInheritMono
     public void Right(Game2Item target)
     {
         if (CheckHotFixMethod()) { InvokeHotFix(target); return; }
-        // Target tiles are only destinations; they never fly, shake or swap.
+        // Target tiles are only destinations; they never fly or shake.
         if (itemType == Game2ItemType.TargetElement) return;
         rightCA.pointList.Clear();
 
@@ -139,7 +139,7 @@ public class Game2Item : HotFixBaseInheritMono
     public void ExchangeTo(Transform parent)
     {
         if (CheckHotFixMethod()) { InvokeHotFix(parent); return; }
-        if (itemType == Game2ItemType.TargetElement) return;
+        if (itemType == Game2ItemType.CenterElement) return;
 
         // World position is read before reparenting so the swap animation can start from where the
         // tile was.

@@ -290,6 +290,7 @@ public class Game6Node : SingleGameBase
                 StopCoroutine(coroutine);
             }
 
+            Rightcount = 0;
             mapManager.ClearItem();
         }
     }
@@ -339,9 +340,11 @@ public class Game6Node : SingleGameBase
             return;
         }
 
-        // The exit animations wait half a second so the right-answer feedback is seen first.
+        // The exit animations wait half a second so the right-answer feedback is seen first; by
+        // then a next round may have started, and its tiles stay.
         UIUtils.DelayExecuteAction(0.5f, () =>
         {
+            if (gameRoot.curGameState != SingleGameStatu.GameRoundOver) return;
             isPlaying = false;
             TargetAnim.PlayScale(0);
             for (int i = 0; i < currentTargetItems.Count; i++)

@@ -215,6 +215,8 @@ public class Game7Item : HotFixBaseInheritMono
         inputNum = 0;
         isInnate = true;
         itemLvel = ItemLevel.ItemTwo;
+        // Drops a selection left from the last board.
+        FixedImg.sprite = SeleteAdd;
         // groupIndex picks the colour, so Colors needs at least as many entries as there are
         // groups.
         image.color = Colors[groupIndex];
@@ -361,11 +363,6 @@ public class Game7Item : HotFixBaseInheritMono
             HeadImg.sprite = Sprites[input - 1];
             inputNum = input;
 
-            // The win check runs only while the round is running, so the digits placed by Init do
-            // not trigger it.
-            if (page.gamePnl.isStart) 
-                page.RefreshGameResult();
-
             // Random delay so the given digits do not all pop in at the same moment.
             headCa.scaleTime = Random.Range(0f, 0.8f);
             if (isInnate)
@@ -379,6 +376,12 @@ public class Game7Item : HotFixBaseInheritMono
                 HeadImg.transform.localScale = Vector3.one;
                 HeadImg.gameObject.SetActive(true);
             }
+
+            // The win check runs only while the round is running, so the digits placed by Init do
+            // not trigger it. It runs last, because a win builds the next board on these cells at
+            // once.
+            if (page.gamePnl.isStart) 
+                page.RefreshGameResult();
         }
         else
         {

@@ -178,6 +178,8 @@ public class Game7Node : SingleGameBase
             InvokeHotFix();
             return;
         }
+        // CreateMap counts every cell of the new board again.
+        inputCount = 0;
         gamePnl.CreateGame(game7DataModel.currentConfig.palaceNum, game7DataModel.currentConfig.knownCount);
         UIUtils.SetAllChildrenActive(numsTf, false);
         // Only the first palaceNum digit buttons are shown, for example digits 1 to 4 on a 4-wide

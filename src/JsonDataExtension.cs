@@ -1,13 +1,13 @@
 using LitJson;
 
 /// <summary>
-/// 读取表数据的字段，表里的值可能是字符串也可能是数字；字段不存在或为 null 时返回默认值。
+/// 读取表数据的字段，表里的值可能是字符串也可能是数字；行或字段不存在、为 null 时返回默认值。
 /// </summary>
 public static class JsonDataExtension
 {
     public static string TryGetString(this JsonData json, string key, string defaultValue = "")
     {
-        if (!json.ContainsKey(key) || json[key] == null)
+        if (json == null || !json.ContainsKey(key) || json[key] == null)
         {
             return defaultValue;
         }
@@ -19,7 +19,7 @@ public static class JsonDataExtension
     /// </summary>
     public static int TryGetInt(this JsonData json, string key, int defaultValue = 0)
     {
-        if (!json.ContainsKey(key) || json[key] == null)
+        if (json == null || !json.ContainsKey(key) || json[key] == null)
         {
             return defaultValue;
         }
@@ -36,7 +36,7 @@ public static class JsonDataExtension
     /// </summary>
     public static bool TryGetBoolBy_1_0(this JsonData json, string key, bool defaultValue = false)
     {
-        if (!json.ContainsKey(key) || json[key] == null)
+        if (json == null || !json.ContainsKey(key) || json[key] == null)
         {
             return defaultValue;
         }

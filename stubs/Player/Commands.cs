@@ -81,11 +81,11 @@ namespace Player
                 var children = new List<Transform>();
                 if (current == null) foreach (var root in EngineLoop.RootObjects()) children.Add(root.transform);
                 else for (int i = 0; i < current.childCount; i++) children.Add(current.GetChild(i));
-                if (int.TryParse(part, out int index) && index >= 0 && index < children.Count) next = children[index];
-                else
-                    foreach (var child in children)
-                        if (child.name == part && (next == null || !next.gameObject.activeInHierarchy))
-                            next = child;
+                foreach (var child in children)
+                    if (child.name == part && (next == null || !next.gameObject.activeInHierarchy))
+                        next = child;
+                if (next == null && int.TryParse(part, out int index) && index >= 0 && index < children.Count)
+                    next = children[index];
                 if (next == null) throw new ArgumentException("no object at " + path);
                 current = next;
             }

@@ -18,7 +18,8 @@ namespace Player
             get { return WlzgTool.Closed; }
         }
 
-        /// <summary>Starts the app as the host does with "gameId+level" ("" for none), and runs its first frame.</summary>
+        /// <summary>Starts the app as the host does with "gameId+level" ("" for none), and runs its first two frames
+        /// (the start page opens in the first, its buttons are wired in the second).</summary>
         public static void Boot(string targetGameInfo)
         {
             EngineLoop.Reset();
@@ -45,6 +46,7 @@ namespace Player
             var eternal = new GameObject("EternalGameObject");
             eternal.AddComponent<EternalGameObject>().rootCanvas = rect;
 
+            EngineLoop.Frame(FrameTime);
             EngineLoop.Frame(FrameTime);
         }
 

@@ -4,14 +4,67 @@ using Xunit;
 
 public class StartTests
 {
-    [Fact]
-    public void BackKeyWithNothingToCloseTellsTheHost()
-    {
-        MainScene.Boot("");
-        Assert.Contains("StartPage", Commands.Show("Canvas"));
+    private const string Panel = "Canvas/SingleGameRootNode/GameCommonPnl";
 
-        Commands.Run("key escape");
+    [Fact]
+    public void HostStartOpensThatLevelWithTheTopPanelOfItsSetting()
+    {
+        Play.Start("11+2");
+        Play.Run("wait 1");
+
+        Assert.Contains("SingleGame11", Commands.Show("Canvas/SingleGameRootNode/gamePnl"));
+        string panel = Commands.Show(Panel);
+        Assert.Contains("CountdownTimer", panel);
+        Assert.DoesNotContain("GameTimer", panel);
+        Assert.Equal("30", Play.Get<UnityEngine.UI.Text>(Panel + "/TargetScore/Value").text);
+    }
+
+    [Fact]
+    public void StartPageLeadsThroughTheLevelSelectToTheGame()
+    {
+        Play.Start("");
+        Play.Run("tap Canvas/StartPage/Game11");
+        Assert.Equal(2, Commands.Find("Canvas/GameLevelSelectNode/LevelGroup").transform.childCount);
+
+        Play.Run("tap Canvas/GameLevelSelectNode/LevelGroup/1", "wait 1");
+
+        Assert.Contains("SingleGame11", Commands.Show("Canvas/SingleGameRootNode/gamePnl"));
+        string panel = Commands.Show(Panel);
+        Assert.Contains("GameTimer", panel);
+        Assert.DoesNotContain("CountdownTimer", panel);
+    }
+
+    [Fact]
+    public void LevelMissingFromTheTableShowsTheDataTip()
+    {
+        Play.Start("11+9");
+        Play.Run("wait 0.5");
+
+        Assert.Contains("数据加载异常！", Commands.Show("Canvas"));
+    }
+
+    [Fact]
+    public void BackKeyClosesTheLevelSelectThenTellsTheHost()
+    {
+        Play.Start("");
+        Play.Run("tap Canvas/StartPage/Game11", "key escape");
+        Assert.DoesNotContain("GameLevelSelectNode", Commands.Show("Canvas"));
+        Assert.Equal(0, WlzgTool.BackPresses);
+
+        Play.Run("key escape");
 
         Assert.Equal(1, WlzgTool.BackPresses);
+    }
+
+    [Fact]
+    public void HostClosesTheRunningGameAndFocusIsPassedOn()
+    {
+        Play.Start("11+1");
+        Play.Run("wait 1", "send EternalGameObject CloseGameNode");
+        Assert.DoesNotContain("SingleGameRootNode", Commands.Show("Canvas"));
+
+        Play.Run("focus off");
+
+        Assert.True(EternalGameObject.runInBackground);
     }
 }

@@ -1,0 +1,45 @@
+// Stand-in for an editor-made prefab: Game7Teaching (bundle "Prefab/GameTeaching/Game7"), rebuilt with only what
+// the scripts look up or bind: Game7Teaching (BaseTeaching) with its menu button, timer and one step, Game7Step4,
+// with the three number tiles, the cell's head image, the delete badge, the three digit sprites, the hint
+// animation shown after ten seconds and the replay-voice button. Blank art.
+using System.Collections.Generic;
+using UnityEngine;
+using static Player.Kit;
+
+namespace Player
+{
+    public static class Game7TeachingPrefab
+    {
+        public static GameObject Build()
+        {
+            var root = Panel("Game7Teaching", null);
+            var teaching = root.AddComponent<Game7Teaching>();
+            teaching.BtnMenu = Button("BtnMenu", root, "BtnMenu");
+            teaching.Timer = Text("Timer", root).gameObject.AddComponent<Timer>();
+
+            var stepGo = Panel("Step4", root);
+            var step = stepGo.AddComponent<Game7Step4>();
+            step.teaching = teaching;
+            teaching.gameSteps = new List<GameObject> { stepGo };
+            var cell = Image("Cell", stepGo, "CellBg", 220, 220);
+            step.HeadImg = Image("HeadImg", cell, null, 180, 180);
+            step.HeadImg.gameObject.SetActive(false);
+            step.WrongImg = Hidden(Button("WrongImg", cell, "Wrong"));
+            step.Num1 = Button("Num1", stepGo, "Animal1");
+            step.Num2 = Button("Num2", stepGo, "Animal2");
+            step.Num3 = Button("Num3", stepGo, "Animal3");
+            step.Num1Sprite = Blank("Animal1");
+            step.Num2Sprite = Blank("Animal2");
+            step.Num3Sprite = Blank("Animal3");
+            step.PlayMusic = Button("PlayMusic", stepGo, "Horn");
+            var finger = Image("Finger", stepGo, "Finger");
+            var hint = finger.gameObject.AddComponent<CommonAnimation>();
+            hint.isAutoPlay = true;
+            hint.scale = true;
+            hint.scaleTime = 0.3f;
+            hint.scaleList = new List<Vector3> { Vector3.one, Vector3.one * 0.8f, Vector3.one };
+            step.commonCa = Hidden(finger.gameObject);
+            return root;
+        }
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in for an editor-made prefab: a teaching page on BaseGameTeaching (bundle "GameTeaching", asset
+// "Game{id}Teaching"), rebuilt with only the fields it binds: the skip button, the title, and StepNode with two
+// GameTeachStep (each a Next trigger and a shaking next-step tip, the second hidden) and the hidden end page, a
+// GameTeachEnd with its tip, replay and finish animations and Go, the whole page.
+using System.Collections.Generic;
+using UnityEngine;
+using static Player.Kit;
+
+namespace Player
+{
+    public static class GameTeachingPrefab
+    {
+        public static GameObject Build(string name)
+        {
+            var root = Panel(name, null);
+            var teaching = root.AddComponent<BaseGameTeaching>();
+            var stepNode = Panel("StepNode", root);
+            teaching.StepNode = stepNode;
+            teaching.txt_Tittle = Text("Title", root, "教学");
+            teaching.btn_Skip = Button("BtnSkip", root, "BtnSkip");
+
+            var step1 = Step(stepNode, "Step1");
+            var step2 = Step(stepNode, "Step2");
+            Hidden(step2.gameObject);
+            var end = Hidden(Panel("End", stepNode)).AddComponent<GameTeachEnd>();
+            end.text_Content = Text("Content", end, "学会了吗？");
+            end.tipsAnim = Anim(Image("Tips", end, "EndTips").gameObject, new Vector3(0, 0, 1), Vector3.one);
+            end.rePlayAnim = Anim(Button("BtnRePlay", end, "BtnRePlay"), new Vector3(0, 0, 1), Vector3.one);
+            end.teachEndAnim = Anim(Button("BtnFinish", end, "BtnFinish"), new Vector3(0, 0, 1), Vector3.one);
+            end.Go = root;
+            step1.nextStep = step2;
+            step2.nextStep = end;
+            return root;
+        }
+
+        private static GameTeachStep Step(GameObject stepNode, string name)
+        {
+            var step = Panel(name, stepNode).AddComponent<GameTeachStep>();
+            step.trigger = Button("BtnNext", step, "BtnNext");
+            var tips = Image("NextTips", step, "NextTips").gameObject.AddComponent<CommonAnimation>();
+            tips.angle = true;
+            tips.angleList = new List<Vector3> { Vector3.zero, new Vector3(0, 0, 15), new Vector3(0, 0, -15), Vector3.zero };
+            tips.angleTime = 0.1f;
+            step.nextTips = tips.gameObject;
+            return step;
+        }
+
+        /// <summary>A CommonAnimation that scales its object through the given scales, 0.3 s a step.</summary>
+        private static CommonAnimation Anim(GameObject go, params Vector3[] scales)
+        {
+            var anim = go.AddComponent<CommonAnimation>();
+            anim.scale = true;
+            anim.scaleList = new List<Vector3>(scales);
+            anim.scaleTime = 0.3f;
+            return anim;
+        }
+    }
+}

@@ -1,0 +1,100 @@
+// Stand-in for an editor-made prefab: SingleGame6 (bundle "Game/SingleGame/SingleGame6/Prefab"), rebuilt with
+// only what Game6Node, Game6MapManager and Game6Item look up or bind: the theme (a ConfigHandler with one sprite
+// config of two themes on the background), the target number with its animations, the right/wrong/face images,
+// the map with its grid as child 0, and the tile template (inside an inactive holder, so its clones are active
+// and its page link survives Instantiate), blank art.
+using System.Collections.Generic;
+using ThemeManagement;
+using ThemeManagement.Configs;
+using ThemeManagement.Themes;
+using UnityEngine;
+using UnityEngine.UI;
+using static Player.Kit;
+
+namespace Player
+{
+    public static class SingleGame6Prefab
+    {
+        public static GameObject Build()
+        {
+            var root = Panel("SingleGame6", null);
+            var node = root.AddComponent<Game6Node>();
+            Theme(root.AddComponent<ConfigHandler>(), Image("Bg", root, "Game6Bg0", 1080, 1920));
+            node.colors = new List<Color> { new Color(0.9f, 0.4f, 0.3f), new Color(0.3f, 0.6f, 0.9f), new Color(0.4f, 0.8f, 0.4f) };
+
+            var target = UI("Target", root, 300, 200);
+            node.TargetAnim = Scales(target, 0.2f, 0.3f);
+            node.targetNumTxt = Text("TargetNum", target, "0");
+            node.targetTextCa = node.targetNumTxt.gameObject.AddComponent<CommonAnimation>();
+            node.targetTextCa.scale = true;
+            node.targetTextCa.scaleList = new List<Vector3> { Vector3.one, Vector3.one * 1.2f, Vector3.one };
+            node.targetTextCa.scaleTime = 0.1f;
+
+            node.RightImg = Flash(Image("RightImg", root, "Game6Right", 400, 400).gameObject, 0.6f);
+            node.WrongImg = Hidden(Image("WrongImg", root, "Game6Wrong", 400, 400).gameObject);
+            node.FaceImg = Image("FaceImg", root, "Game6Face", 200, 200).gameObject;
+
+            var map = UI("Map", root, 1000, 1000);
+            var manager = map.AddComponent<Game6MapManager>();
+            manager.page = node;
+            manager.gridGroup = Panel("Grid", map).AddComponent<GridLayoutGroup>();
+            manager.gridGroup.constraint = GridLayoutGroup.Constraint.FixedColumnCount;
+            node.mapManager = manager;
+
+            var item = Button("Game6Item", Hidden(UI("Templates", root)), null);
+            var tile = item.AddComponent<Game6Item>();
+            tile.page = node;
+            tile.scaleAnim = Scales(item, 0.2f, 0.3f);
+            tile.Item = UI("Item", item, 200, 200);
+            tile.ItemAnim = tile.Item.AddComponent<CommonAnimation>();
+            tile.ItemAnim.angle = true;
+            tile.ItemAnim.angleList = new List<Vector3> { Vector3.zero, new Vector3(0, 0, 15), new Vector3(0, 0, -15), Vector3.zero };
+            tile.ItemAnim.angleTime = 0.1f;
+            tile.ItemBg = Image("ItemBg", tile.Item, "Game6ItemBg", 200, 200);
+            tile.numTxt = Text("Num", tile.Item, "", 200, 200);
+            tile.hit = Image("Hit", tile.Item, "Game6Hit", 200, 200);
+            Flash(tile.hit.gameObject, 0.3f);
+            tile.imageColor = new Color(0.6f, 0.6f, 0.6f);
+            tile.textColor = new Color(1f, 0.9f, 0.2f);
+            manager.game17ItemPf = tile;
+            return root;
+        }
+
+        /// <summary>Two themes for the background sprite.</summary>
+        private static void Theme(ConfigHandler handler, Image bg)
+        {
+            var config = new SpriteConfig();
+            Set(config, "target", bg);
+            var themes = new List<SpriteTheme>();
+            for (int i = 0; i < 2; i++)
+            {
+                var theme = new SpriteTheme();
+                Set(theme, "sprite", Blank("Game6Bg" + i));
+                themes.Add(theme);
+            }
+            Set(config, "spriteThemes", themes);
+            Set(handler, "imageConfigs", new List<SpriteConfig> { config });
+        }
+
+        /// <summary>Scale entry 0 shrinks away, entry 1 pops in.</summary>
+        private static CommonAnimationNew Scales(GameObject go, float outTime, float inTime)
+        {
+            var anim = go.AddComponent<CommonAnimationNew>();
+            anim.scaleAnimationList = new List<CommonAnimationScale>
+            {
+                new CommonAnimationScale { playTime = outTime, scaleList = new List<Vector3> { Vector3.one, Vector3.zero } },
+                new CommonAnimationScale { playTime = inTime, scaleList = new List<Vector3> { Vector3.zero, Vector3.one } }
+            };
+            return anim;
+        }
+
+        /// <summary>A hidden effect that plays its scale when shown and hides itself at the end.</summary>
+        private static GameObject Flash(GameObject go, float time)
+        {
+            var anim = go.AddComponent<CommonAnimationNew>();
+            anim.scale = anim.isAutoPlay = anim.isDisappear = true;
+            anim.scaleAnimationList.Add(new CommonAnimationScale { playTime = time, scaleList = new List<Vector3> { Vector3.one * 0.8f, Vector3.one } });
+            return Hidden(go);
+        }
+    }
+}
