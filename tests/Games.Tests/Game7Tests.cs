@@ -20,7 +20,8 @@ public class Game7Tests
     /// <summary>The open cells as (child index, answer), in board order.</summary>
     private static List<(int index, int answer)> Open()
     {
-        return Cells().Select((c, i) => (i, c.answerNum)).Where(p => !Cells()[p.i].isInnate).ToList();
+        var cells = Cells();
+        return cells.Select((c, i) => (i, c.answerNum)).Where(p => !cells[p.i].isInnate).ToList();
     }
 
     private static void Put(int index, int number)
@@ -64,7 +65,8 @@ public class Game7Tests
     public void Level2PlaysTwoBoardsAndSettles()
     {
         Play.Start("7+2");
-        Play.Run("wait 1");
+        Play.Run("wait 2");
+        Assert.Contains("Open", Top("BtnSound"));
         AssertValidBoard(4, 12);
         Assert.All(Cells(), c => Assert.Equal(c.row / 2 * 2 + c.column / 2, c.groupIndex));
         Assert.Contains("Num4", Commands.Show(Game + "numsTf"));

@@ -29,7 +29,7 @@ namespace Player
             var panelGo = UI("gamePnl", root, 1000, 1000);
             var enter = panelGo.AddComponent<CommonAnimation>();
             enter.point = true;
-            enter.pointTime = 0.3f;
+            enter.pointTime = 0.2f;
             enter.pointList = new List<Vector3> { Vector3.zero, Vector3.zero, Vector3.zero };
             var panel = panelGo.AddComponent<Game7GamePnl>();
             node.gamePnl = panel;

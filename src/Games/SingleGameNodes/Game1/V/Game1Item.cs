@@ -145,7 +145,8 @@ namespace Games.SingleGameNodes.Game1.V
             // Animates the real answer item, not the tapped one.
             Controller.Answer.ThisIsCorrectCA.PlayAll();
             Controller.View.redFlash.SetActive(true);
-            // Drops the unlock that a no-refresh round left on incorrectCA, so input stays locked until the rebuild.
+            // Drops the unlock that a no-refresh round left on incorrectCA, so input stays locked
+            // until the rebuild.
             Controller.View.incorrectCA.lastEndAction = null;
             Controller.View.incorrectCA.gameObject.SetActive(true);
             Controller.View.WrongAction(1, -1);
