@@ -113,14 +113,14 @@ public class Game7Tests
     public void TeachingPlaysItsVoiceThenTheRightTileSettles()
     {
         Play.Start("7+1");
-        Play.Run("wait 0.5", "tap Canvas/SingleGameRootNode/gamePnl/Game7Teaching/Step4/Num1");
+        Play.Run("wait 0.5", "tap Canvas/SingleGameRootNode/gamePnl/Game7Teaching/Step1/Num1");
         Assert.DoesNotContain("HeadImg", Commands.Show("Canvas/SingleGameRootNode/gamePnl/Game7Teaching"));
 
-        Play.Run("wait 1", "tap Canvas/SingleGameRootNode/gamePnl/Game7Teaching/Step4/Num1");
+        Play.Run("wait 1", "tap Canvas/SingleGameRootNode/gamePnl/Game7Teaching/Step1/Num1");
         Assert.Contains("HeadImg sprite=Animal1", Commands.Show("Canvas/SingleGameRootNode/gamePnl/Game7Teaching"));
-        Play.Run("tap Canvas/SingleGameRootNode/gamePnl/Game7Teaching/Step4/Cell/WrongImg");
+        Play.Run("tap Canvas/SingleGameRootNode/gamePnl/Game7Teaching/Step1/Cell/WrongImg");
         Assert.DoesNotContain("HeadImg", Commands.Show("Canvas/SingleGameRootNode/gamePnl/Game7Teaching"));
-        Play.Run("tap Canvas/SingleGameRootNode/gamePnl/Game7Teaching/Step4/Num2", "tap Canvas/SingleGameRootNode/gamePnl/Game7Teaching/Step4/Num3");
+        Play.Run("tap Canvas/SingleGameRootNode/gamePnl/Game7Teaching/Step1/Num2", "tap Canvas/SingleGameRootNode/gamePnl/Game7Teaching/Step1/Num3");
         Assert.Null(Play.LastSettle());
 
         Play.Run("wait 1");

@@ -12,16 +12,10 @@ namespace Player
     {
         public static GameObject Build()
         {
-            var root = Panel("Game1Teaching", null);
-            var teaching = root.AddComponent<Game1Teaching>();
-            teaching.BtnMenu = Button("BtnMenu", root, "BtnMenu");
-            teaching.Timer = Text("Timer", root).gameObject.AddComponent<Timer>();
-
-            var step1 = Step<Game1Step1>("Step1", root, teaching, 0);
-            var step2 = Hidden(Step<Game1Step2>("Step2", root, teaching, 1).gameObject);
-            var step3 = Step<Game1Step3>("Step3", root, teaching, 2);
-            Hidden(step3.gameObject);
-            teaching.gameSteps = new List<GameObject> { step1.gameObject, step2, step3.gameObject };
+            var teaching = Teaching<Game1Teaching>("Game1Teaching");
+            Step<Game1Step1>(teaching);
+            Step<Game1Step2>(teaching);
+            var step3 = Step<Game1Step3>(teaching);
 
             step3.Item = Image("Item", step3, "ItemBg", 200, 200).gameObject;
             step3.CommonCa = step3.Item.AddComponent<CommonAnimationNew>();
@@ -29,15 +23,7 @@ namespace Player
             pulse.scaleList.AddRange(new[] { Vector3.one, Vector3.one * 1.2f, Vector3.one });
             step3.CommonCa.scaleAnimationList = new List<CommonAnimationScale> { pulse };
             step3.Finger = Hidden(Image("Finger", step3, "Finger").gameObject);
-            return root;
-        }
-
-        private static T Step<T>(string name, GameObject root, BaseTeaching teaching, int index) where T : BaseTeachingStep
-        {
-            var step = Panel(name, root).AddComponent<T>();
-            step.teaching = teaching;
-            step.Index = index;
-            return step;
+            return teaching.gameObject;
         }
     }
 }

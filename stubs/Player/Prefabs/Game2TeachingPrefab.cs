@@ -14,17 +14,10 @@ namespace Player
     {
         public static GameObject Build()
         {
-            var root = Panel("Game2Teaching", null);
-            var teaching = root.AddComponent<Game2Teaching>();
-            teaching.BtnMenu = Button("BtnMenu", root, "BtnMenu");
-            teaching.Timer = Text("Timer", root).gameObject.AddComponent<Timer>();
-
-            var step1 = Step<Game2Step1>("Step1", root, teaching, 0);
-            var step2 = Step<Game2Step2>("Step2", root, teaching, 1);
-            var step3 = Step<Game2Step3>("Step3", root, teaching, 2);
-            step2.gameObject.SetActive(false);
-            step3.gameObject.SetActive(false);
-            teaching.gameSteps = new List<GameObject> { step1.gameObject, step2.gameObject, step3.gameObject };
+            var teaching = Teaching<Game2Teaching>("Game2Teaching");
+            Step<Game2Step1>(teaching);
+            Step<Game2Step2>(teaching);
+            var step3 = Step<Game2Step3>(teaching);
 
             var go = step3.gameObject;
             var left = UI("LeftGroup", go, 320, 480);
@@ -49,15 +42,7 @@ namespace Player
             step3.RightArrow = Button("RightArrow", go, "RightArrow");
             step3.WrongImg = Hidden(Image("WrongImg", go, "WrongIcon").gameObject);
             step3.Finger = Hidden(Image("Finger", go, "Finger").gameObject);
-            return root;
-        }
-
-        private static T Step<T>(string name, GameObject root, BaseTeaching teaching, int index) where T : BaseTeachingStep
-        {
-            var step = Panel(name, root).AddComponent<T>();
-            step.teaching = teaching;
-            step.Index = index;
-            return step;
+            return teaching.gameObject;
         }
     }
 }

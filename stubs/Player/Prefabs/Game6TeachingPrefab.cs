@@ -13,12 +13,7 @@ namespace Player
     {
         public static GameObject Build()
         {
-            var root = Panel("Game6Teaching", null);
-            var teaching = root.AddComponent<Game6Teaching>();
-            teaching.BtnMenu = Button("BtnMenu", root, "BtnMenu");
-            teaching.Timer = UI("Timer", root).AddComponent<Timer>();
-            teaching.gameSteps = new List<GameObject>();
-
+            var teaching = Teaching<Game6Teaching>("Game6Teaching");
             Step<Game6Step1>(teaching);
             Step<Game6Step2>(teaching);
 
@@ -37,19 +32,7 @@ namespace Player
             step4.Item = Button("Item", step4, "Game6ItemBg");
             step4.ScaleCommon = ScaleEffect(step4.Item);
             step4.commonCa = Hidden(Image("Finger", step4, "Finger").gameObject);
-            return root;
-        }
-
-        /// <summary>A step linked back to the teaching; only the first is shown.</summary>
-        private static T Step<T>(BaseTeaching teaching) where T : BaseTeachingStep
-        {
-            var go = Panel("Step" + (teaching.gameSteps.Count + 1), teaching);
-            var step = go.AddComponent<T>();
-            step.Index = teaching.gameSteps.Count;
-            step.teaching = teaching;
-            go.SetActive(step.Index == 0);
-            teaching.gameSteps.Add(go);
-            return step;
+            return teaching.gameObject;
         }
 
         private static CommonAnimationNew ScaleEffect(GameObject item)

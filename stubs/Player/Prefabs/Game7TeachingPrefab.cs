@@ -12,15 +12,9 @@ namespace Player
     {
         public static GameObject Build()
         {
-            var root = Panel("Game7Teaching", null);
-            var teaching = root.AddComponent<Game7Teaching>();
-            teaching.BtnMenu = Button("BtnMenu", root, "BtnMenu");
-            teaching.Timer = Text("Timer", root).gameObject.AddComponent<Timer>();
-
-            var stepGo = Panel("Step4", root);
-            var step = stepGo.AddComponent<Game7Step4>();
-            step.teaching = teaching;
-            teaching.gameSteps = new List<GameObject> { stepGo };
+            var teaching = Teaching<Game7Teaching>("Game7Teaching");
+            var step = Step<Game7Step4>(teaching);
+            var stepGo = step.gameObject;
             var cell = Image("Cell", stepGo, "CellBg", 220, 220);
             step.HeadImg = Image("HeadImg", cell, null, 180, 180);
             step.HeadImg.gameObject.SetActive(false);
@@ -39,7 +33,7 @@ namespace Player
             hint.scaleTime = 0.3f;
             hint.scaleList = new List<Vector3> { Vector3.one, Vector3.one * 0.8f, Vector3.one };
             step.commonCa = Hidden(finger.gameObject);
-            return root;
+            return teaching.gameObject;
         }
     }
 }

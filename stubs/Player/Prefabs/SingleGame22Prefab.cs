@@ -4,9 +4,6 @@
 // ConfigHandler with one two-theme background sprite, and the inactive Game22Item template (flip animation on
 // main, state images, four edge lines with dots, the shake animation), blank art.
 using System.Collections.Generic;
-using ThemeManagement;
-using ThemeManagement.Configs;
-using ThemeManagement.Themes;
 using UnityEngine;
 using UnityEngine.UI;
 using static Player.Kit;
@@ -19,12 +16,7 @@ namespace Player
         {
             var root = Panel("SingleGame22", null);
             var node = root.AddComponent<Game22Node>();
-            var bg = Image("Bg", root, "Game22Bg0", 1080, 1920);
-            var theme = root.AddComponent<ConfigHandler>();
-            var config = new SpriteConfig();
-            Set(config, "target", bg);
-            Set(config, "spriteThemes", new List<SpriteTheme> { Theme("Game22Bg0"), Theme("Game22Bg1") });
-            Set(theme, "imageConfigs", new List<SpriteConfig> { config });
+            ThemedBackground(root, "Game22Bg");
 
             var mapGo = UI("Map", root, 980, 980);
             var map = mapGo.AddComponent<Game22MapManager>();
@@ -45,13 +37,6 @@ namespace Player
             node.RightAnim = Result(root, "RightAnim");
             node.WrongAnim = Result(root, "WrongAnim");
             return root;
-        }
-
-        private static SpriteTheme Theme(string sprite)
-        {
-            var theme = new SpriteTheme();
-            Set(theme, "sprite", Blank(sprite));
-            return theme;
         }
 
         /// <summary>A CommonAnimation taking 0.5 seconds a step.</summary>

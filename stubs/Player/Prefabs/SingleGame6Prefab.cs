@@ -4,9 +4,6 @@
 // the map with its grid as child 0, and the tile template (inside an inactive holder, so its clones are active
 // and its page link survives Instantiate), blank art.
 using System.Collections.Generic;
-using ThemeManagement;
-using ThemeManagement.Configs;
-using ThemeManagement.Themes;
 using UnityEngine;
 using UnityEngine.UI;
 using static Player.Kit;
@@ -19,7 +16,7 @@ namespace Player
         {
             var root = Panel("SingleGame6", null);
             var node = root.AddComponent<Game6Node>();
-            Theme(root.AddComponent<ConfigHandler>(), Image("Bg", root, "Game6Bg0", 1080, 1920));
+            ThemedBackground(root, "Game6Bg");
             node.colors = new List<Color> { new Color(0.9f, 0.4f, 0.3f), new Color(0.3f, 0.6f, 0.9f), new Color(0.4f, 0.8f, 0.4f) };
 
             var target = UI("Target", root, 300, 200);
@@ -58,22 +55,6 @@ namespace Player
             tile.textColor = new Color(1f, 0.9f, 0.2f);
             manager.game17ItemPf = tile;
             return root;
-        }
-
-        /// <summary>Two themes for the background sprite.</summary>
-        private static void Theme(ConfigHandler handler, Image bg)
-        {
-            var config = new SpriteConfig();
-            Set(config, "target", bg);
-            var themes = new List<SpriteTheme>();
-            for (int i = 0; i < 2; i++)
-            {
-                var theme = new SpriteTheme();
-                Set(theme, "sprite", Blank("Game6Bg" + i));
-                themes.Add(theme);
-            }
-            Set(config, "spriteThemes", themes);
-            Set(handler, "imageConfigs", new List<SpriteConfig> { config });
         }
 
         /// <summary>Scale entry 0 shrinks away, entry 1 pops in.</summary>
