@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -98,33 +99,12 @@ public class Game2Node : SingleGameBase
         RecycleItems();
 
         //随机选出本轮的形状和颜色
-        List<Texture> roundShapes = new List<Texture>();
-        foreach (int index in RandomIndexes(shapes.Count, config.elementShapeCount))
-        {
-            roundShapes.Add(shapes[index]);
-        }
-
-        game3DataModel.allColors.Clear();
-        foreach (int index in RandomIndexes(colors.Count, config.elementColorCount))
-        {
-            game3DataModel.allColors.Add(colors[index]);
-        }
+        List<Texture> roundShapes = shapes.TakeRandom(config.elementShapeCount);
+        game3DataModel.allColors = colors.TakeRandom(config.elementColorCount);
 
         //从形状和颜色的组合中选出elementCount个互不相同的元素
-        List<Game2ItemModel> allModels = new List<Game2ItemModel>();
-        for (int i = 0; i < roundShapes.Count; i++)
-        {
-            for (int j = 0; j < game3DataModel.allColors.Count; j++)
-            {
-                allModels.Add(new Game2ItemModel() { sprite = roundShapes[i], color = game3DataModel.allColors[j] });
-            }
-        }
-
-        items.Clear();
-        foreach (int index in RandomIndexes(allModels.Count, config.elementCount))
-        {
-            items.Add(allModels[index]);
-        }
+        items = roundShapes.Multiply(game3DataModel.allColors,
+            (shape, color) => new Game2ItemModel() { sprite = shape, color = color }).TakeRandom(config.elementCount);
 
         //前一半放在左侧，其余放在右侧
         int leftCount = (items.Count + 1) / 2;
@@ -339,33 +319,6 @@ public class Game2Node : SingleGameBase
             item.transform.SetParent(game2Timer.transform);
             itemPool.Add(item);
         }
-    }
-
-    /// <summary>
-    /// 从0到total-1中随机取count个不重复的序号
-    /// </summary>
-    List<int> RandomIndexes(int total, int count)
-    {
-        if (CheckHotFixMethod())
-        {
-            return (List<int>)InvokeHotFix(total, count);
-        }
-
-        List<int> indexes = new List<int>();
-        for (int i = 0; i < total; i++)
-        {
-            indexes.Add(i);
-        }
-
-        List<int> result = new List<int>();
-        for (int i = 0; i < count; i++)
-        {
-            int random = Random.Range(0, indexes.Count);
-            result.Add(indexes[random]);
-            indexes.RemoveAt(random);
-        }
-
-        return result;
     }
 
     public override void PlaySound(UnityAction callBack = null)

@@ -8,17 +8,14 @@ public class RadioButton : MonoBehaviour
     public GameObject trueShow;
     public GameObject falseShow;
 
-    private bool _isTrue;
-
     public bool isTrue
     {
         get
         {
-            return _isTrue;
+            return trueShow.activeSelf;
         }
         set
         {
-            _isTrue = value;
             trueShow.SetActive(value);
             falseShow.SetActive(!value);
         }

@@ -35,11 +35,7 @@ public class TipManager
     {
         LogUtils.Log(content);
 
-        GameObject tip = null;
-        if (PageManager.Instance)
-        {
-            tip = BundleManager.Instance.GetGameObject(type.ToString(), TipPath);
-        }
+        GameObject tip = BundleManager.Instance.GetGameObject(type.ToString(), TipPath);
         if (!tip)
         {
             if (callback != null)

@@ -50,8 +50,7 @@ public class CommonAnimation : MonoBehaviour
     public UnityAction angleEndAction;
     public UnityAction alphaEndAction;
     /// <summary>
-    /// Runs after the end actions of the tracks, once every track of this play has ended, unless
-    /// one of those end actions started a new play.
+    /// Runs after the end actions of the tracks, once every track of this play has ended.
     /// </summary>
     public UnityAction lastEndAction;
 
@@ -60,7 +59,6 @@ public class CommonAnimation : MonoBehaviour
     private bool anglePlaying;
     private bool alphaPlaying;
     private float time;
-    private int playCount;
     private Graphic[] graphics;
 
     private void OnEnable()
@@ -72,12 +70,10 @@ public class CommonAnimation : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts every switched-on track from its first value, shown at once. With no track on, the
-    /// play ends here and lastEndAction runs.
+    /// Starts every switched-on track from its first value, shown at once.
     /// </summary>
     public void Play()
     {
-        playCount++;
         time = 0;
         pointPlaying = point;
         scalePlaying = scale;
@@ -86,15 +82,6 @@ public class CommonAnimation : MonoBehaviour
         if (alpha)
         {
             graphics = GetComponentsInChildren<Graphic>();
-        }
-
-        if (!point && !scale && !angle && !alpha)
-        {
-            if (lastEndAction != null)
-            {
-                lastEndAction();
-            }
-            return;
         }
         Sample(out _, out _, out _, out _);
     }
@@ -125,7 +112,6 @@ public class CommonAnimation : MonoBehaviour
         alphaPlaying &= !alphaEnd;
 
         // The states are settled before any action runs, so an action may call Play again.
-        int count = playCount;
         bool allEnd = !pointPlaying && !scalePlaying && !anglePlaying && !alphaPlaying;
         if (pointEnd && pointEndAction != null)
         {
@@ -143,7 +129,7 @@ public class CommonAnimation : MonoBehaviour
         {
             alphaEndAction();
         }
-        if (allEnd && count == playCount && lastEndAction != null)
+        if (allEnd && lastEndAction != null)
         {
             lastEndAction();
         }

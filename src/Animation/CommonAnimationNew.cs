@@ -72,7 +72,9 @@ public class CommonAnimationNew : MonoBehaviour
 
     private bool isPlaying;
     private float time;
-    private bool forward;
+    /// <summary>
+    /// The way back of a ping-pong play, which plays against isFoward.
+    /// </summary>
     private bool isBackPass;
     /// <summary>
     /// The one entry PlayScale or PlayAngle plays; -1 plays every entry.
@@ -177,7 +179,6 @@ public class CommonAnimationNew : MonoBehaviour
             startFillAmount = image.fillAmount;
         }
 
-        forward = isFoward;
         isBackPass = false;
         time = 0;
         isPlaying = true;
@@ -201,13 +202,11 @@ public class CommonAnimationNew : MonoBehaviour
         if (isPingPong && !isBackPass)
         {
             isBackPass = true;
-            forward = !forward;
             return;
         }
         if (isLoop)
         {
             isBackPass = false;
-            forward = isFoward;
             return;
         }
         End();
@@ -332,7 +331,7 @@ public class CommonAnimationNew : MonoBehaviour
             length += playTimeOf(entries[i]);
         }
 
-        float rest = Mathf.Clamp(forward ? time : length - time, 0, length);
+        float rest = Mathf.Clamp(isFoward != isBackPass ? time : length - time, 0, length);
         for (int i = first; i <= last; i++)
         {
             float entryTime = playTimeOf(entries[i]);

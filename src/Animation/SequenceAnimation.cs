@@ -3,13 +3,13 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 序列帧动画: shows SpriteFrames one after another on the Image of this object, frameTime seconds
+/// 序列帧动画: shows SpriteFrames one after another on the Image of this object, FrameTime seconds
 /// each, and starts over after the last frame.
 /// </summary>
 public class SequenceAnimation : MonoBehaviour
 {
     public List<Sprite> SpriteFrames = new List<Sprite>();
-    public float frameTime = 0.1f;
+    private const float FrameTime = 0.1f;
 
     private Image image;
     private int frameIndex;
@@ -22,12 +22,12 @@ public class SequenceAnimation : MonoBehaviour
 
     private void Update()
     {
-        if (SpriteFrames == null || SpriteFrames.Count == 0)
+        if (SpriteFrames.Count == 0)
         {
             return;
         }
         time += Time.deltaTime;
-        if (time < frameTime)
+        if (time < FrameTime)
         {
             return;
         }

@@ -144,7 +144,7 @@ namespace Player
             Vector3 screen = over.transform.position;
             Input.mousePosition = screen;
             Input.touchCount = 1;
-            return new PointerEventData(null) { position = screen, pressPosition = screen, pointerEnter = over };
+            return new PointerEventData(null) { position = screen, pointerEnter = over };
         }
 
         /// <summary>Pointer down, up and click on the object, as one finger.</summary>
@@ -154,7 +154,6 @@ namespace Player
             var data = Pointer(go);
             GameObject press = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ??
                                ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
-            data.pointerPress = press;
             if (press) ExecuteEvents.Execute(press, data, ExecuteEvents.pointerUpHandler);
             if (press && press == ExecuteEvents.GetEventHandler<IPointerClickHandler>(go))
                 ExecuteEvents.Execute(press, data, ExecuteEvents.pointerClickHandler);
@@ -170,14 +169,11 @@ namespace Player
             var data = Pointer(path[0]);
             GameObject press = ExecuteEvents.ExecuteHierarchy(path[0], data, ExecuteEvents.pointerDownHandler) ??
                                ExecuteEvents.GetEventHandler<IPointerClickHandler>(path[0]);
-            data.pointerPress = press;
             data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(path[0]);
-            data.dragging = true;
             if (data.pointerDrag) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.beginDragHandler);
             for (int i = 1; i < path.Count; i++)
             {
                 Vector2 position = path[i].transform.position;
-                data.delta = position - data.position;
                 data.position = position;
                 data.pointerEnter = path[i];
                 Input.mousePosition = position;
@@ -186,7 +182,6 @@ namespace Player
             }
             if (press) ExecuteEvents.Execute(press, data, ExecuteEvents.pointerUpHandler);
             if (data.pointerDrag) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
-            data.dragging = false;
             Input.touchCount = 0;
             EngineLoop.Frame(MainScene.FrameTime);
         }

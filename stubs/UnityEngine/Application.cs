@@ -20,9 +20,9 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
 
         /// <summary>
-        /// Host side: drops every logMessageReceived subscriber, for a rebuilt scene.
+        /// Drops every logMessageReceived subscriber, for a rebuilt scene (EngineLoop.Reset).
         /// </summary>
-        public static void ClearLogHandlers()
+        internal static void ClearLogHandlers()
         {
             logMessageReceived = null;
         }

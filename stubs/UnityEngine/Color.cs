@@ -59,11 +59,6 @@ namespace UnityEngine
             return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
         }
 
-        public static Color operator -(Color a, Color b)
-        {
-            return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
-        }
-
         public static Color operator *(Color a, Color b)
         {
             return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
@@ -72,16 +67,6 @@ namespace UnityEngine
         public static Color operator *(Color a, float b)
         {
             return new Color(a.r * b, a.g * b, a.b * b, a.a * b);
-        }
-
-        public static Color operator *(float b, Color a)
-        {
-            return new Color(a.r * b, a.g * b, a.b * b, a.a * b);
-        }
-
-        public static Color operator /(Color a, float b)
-        {
-            return new Color(a.r / b, a.g / b, a.b / b, a.a / b);
         }
 
         /// <summary>
@@ -120,22 +105,13 @@ namespace UnityEngine
             return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1);
         }
 
-        /// <summary>
-        /// Formats one component; a value that rounds to zero prints without a minus sign.
-        /// </summary>
-        private static string Format(float value, string format)
-        {
-            var text = value.ToString(format, CultureInfo.InvariantCulture);
-            return text.TrimStart('-').Trim('0', '.').Length == 0 ? text.TrimStart('-') : text;
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})",
-                                 Format(r, "F3"),
-                                 Format(g, "F3"),
-                                 Format(b, "F3"),
-                                 Format(a, "F3"));
+                                 Mathf.Format(r, "F3"),
+                                 Mathf.Format(g, "F3"),
+                                 Mathf.Format(b, "F3"),
+                                 Mathf.Format(a, "F3"));
         }
     }
 }

@@ -35,10 +35,5 @@ namespace UnityEngine
         {
             return (byte)Math.Round(Mathf.Clamp01(value) * 255f);
         }
-
-        public override string ToString()
-        {
-            return $"RGBA({r}, {g}, {b}, {a})";
-        }
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in for the Unity engine (UnityEngine): a font, as plain state: its line height in pixels at size 1.
+// Stand-in for the Unity engine (UnityEngine): a font. None is loaded here (Text.font is null); the scripts only
+// name the type and its line height.
 namespace UnityEngine
 {
     public sealed class Font : Object
     {
-        public int lineHeight { get; set; } = 1;
+        public int lineHeight { get; } = 1;
     }
 }

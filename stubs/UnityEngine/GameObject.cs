@@ -20,6 +20,7 @@ namespace UnityEngine
         {
         }
 
+        /// <summary>The scripts and the host only ever ask for a RectTransform here.</summary>
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -28,10 +29,6 @@ namespace UnityEngine
             Transform t = rect ? new RectTransform() : new Transform();
             t.Attach(this);
             m_Components.Add(t);
-            if (components != null)
-                foreach (var type in components)
-                    if (type != typeof(RectTransform) && type != typeof(Transform))
-                        AddComponent(type);
         }
 
         public Transform transform
@@ -81,7 +78,7 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        public Component AddComponent(Type componentType)
+        private Component AddComponent(Type componentType)
         {
             if (componentType == typeof(RectTransform))
                 return transform as RectTransform ?? ReplaceTransform();
@@ -115,13 +112,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (var c in m_Components)
-                if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
@@ -149,16 +139,6 @@ namespace UnityEngine
             list.AddRange(go.GetComponents<T>());
             foreach (var child in go.transform.m_Children.ToArray())
                 Collect(child.gameObject, list, includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null) return found;
-            }
-            return default(T);
         }
 
         #endregion

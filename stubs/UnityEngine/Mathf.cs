@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): float and int math helpers.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -131,6 +132,16 @@ namespace UnityEngine
         public static bool Approximately(float a, float b)
         {
             return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
+        }
+
+        /// <summary>
+        /// One component of a vector or colour in ToString; a value that rounds to zero prints without a minus
+        /// sign, as in Unity.
+        /// </summary>
+        internal static string Format(float value, string format)
+        {
+            var text = value.ToString(format, CultureInfo.InvariantCulture);
+            return text.TrimStart('-').Trim('0', '.').Length == 0 ? text.TrimStart('-') : text;
         }
     }
 }

@@ -49,16 +49,6 @@ namespace UnityEngine
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
-        public override string ToString()
-        {
-            return IsNull(this) ? "null" : $"{name} ({GetType().FullName})";
-        }
-
-        public int GetInstanceID()
-        {
-            return GetHashCode();
-        }
-
         /// <summary>Destroyed at the end of the current frame.</summary>
         public static void Destroy(Object obj)
         {
@@ -86,25 +76,16 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Clone(original, null, true);
+            return (T)Clone(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Clone(original, parent, false);
+            return (T)Clone(original, parent);
         }
 
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            return (T)Clone(original, parent, instantiateInWorldSpace);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Clone(original, null, true);
-        }
-
-        private static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        /// <summary>The copy keeps its local position under parent, as Instantiate(original, parent) does.</summary>
+        private static Object Clone(Object original, Transform parent)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original is Component c ? c.gameObject : original as GameObject;
@@ -117,7 +98,7 @@ namespace UnityEngine
                 if (pair.Key is Component from)
                     Serialization.CopyFields(from, (Component)pair.Value, map);
             if (parent != null)
-                copy.transform.SetParentRaw(parent, worldPositionStays);
+                copy.transform.SetParentRaw(parent, false);
             copy.EnterScene();
             return original is Component ? map[original] : copy;
         }

@@ -1,13 +1,10 @@
-// Stand-in for the Unity engine (UnityEngine): a particle system, as plain state (nothing is drawn).
+// Stand-in for the Unity engine (UnityEngine): a particle system (nothing is drawn, so Play does nothing).
 namespace UnityEngine
 {
     public sealed class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
         }
     }
 }

@@ -1,36 +1,21 @@
-// Stand-in for the Unity engine (UnityEngine): saved preferences, kept in memory for the run.
+// Stand-in for the Unity engine (UnityEngine): saved preferences, kept in memory for the run. The scripts only
+// set a key and ask whether it is there, so only the keys are kept.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        private static readonly Dictionary<string, int> s_Ints = new Dictionary<string, int>();
+        private static readonly HashSet<string> s_Keys = new HashSet<string>();
 
         public static bool HasKey(string key)
         {
-            return s_Ints.ContainsKey(key);
+            return s_Keys.Contains(key);
         }
 
         public static void SetInt(string key, int value)
         {
-            s_Ints[key] = value;
-        }
-
-        public static int GetInt(string key, int defaultValue)
-        {
-            int value;
-            return s_Ints.TryGetValue(key, out value) ? value : defaultValue;
-        }
-
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
-        public static void DeleteAll()
-        {
-            s_Ints.Clear();
+            s_Keys.Add(key);
         }
     }
 }

@@ -1,13 +1,12 @@
 // Stand-in for the Unity engine (UnityEngine): the rotation value type.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
     /// <summary>
     /// Euler angles follow Unity's order: z first, then x, then y, all in degrees.
     /// </summary>
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
         public float x;
         public float y;
@@ -162,53 +161,6 @@ namespace UnityEngine
                 (1f - (yy + zz)) * point.x + (xy - wz) * point.y + (xz + wy) * point.z,
                 (xy + wz) * point.x + (1f - (xx + zz)) * point.y + (yz - wx) * point.z,
                 (xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z);
-        }
-
-        /// <summary>
-        /// Approximate, as in Unity: equal when the dot product is above 0.999999.
-        /// </summary>
-        public static bool operator ==(Quaternion lhs, Quaternion rhs)
-        {
-            float dot = lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z + lhs.w * rhs.w;
-            return dot > 0.999999f;
-        }
-
-        public static bool operator !=(Quaternion lhs, Quaternion rhs)
-        {
-            return !(lhs == rhs);
-        }
-
-        public bool Equals(Quaternion other)
-        {
-            return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Quaternion && Equals((Quaternion)other);
-        }
-
-        public override int GetHashCode()
-        {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-        }
-
-        /// <summary>
-        /// Formats one component; a value that rounds to zero prints without a minus sign.
-        /// </summary>
-        private static string Format(float value, string format)
-        {
-            var text = value.ToString(format, CultureInfo.InvariantCulture);
-            return text.TrimStart('-').Trim('0', '.').Length == 0 ? text.TrimStart('-') : text;
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2}, {3})",
-                                 Format(x, "F5"),
-                                 Format(y, "F5"),
-                                 Format(z, "F5"),
-                                 Format(w, "F5"));
         }
     }
 }

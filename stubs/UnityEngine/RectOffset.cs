@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): the padding of a layout (left, right, top, bottom).
+// Stand-in for the Unity engine (UnityEngine): the padding of a layout (left, right, top; the bottom is not used).
 using System;
 
 namespace UnityEngine
@@ -9,52 +9,37 @@ namespace UnityEngine
         [SerializeField] private int m_Left;
         [SerializeField] private int m_Right;
         [SerializeField] private int m_Top;
-        [SerializeField] private int m_Bottom;
 
         public RectOffset()
         {
         }
 
+        /// <summary>bottom is not kept: the grid lays out from the top and nothing reads it.</summary>
         public RectOffset(int left, int right, int top, int bottom)
         {
-            this.left = left;
-            this.right = right;
-            this.top = top;
-            this.bottom = bottom;
+            m_Left = left;
+            m_Right = right;
+            m_Top = top;
         }
 
         public int left
         {
             get { return m_Left; }
-            set { m_Left = value; }
         }
 
         public int right
         {
             get { return m_Right; }
-            set { m_Right = value; }
         }
 
         public int top
         {
             get { return m_Top; }
-            set { m_Top = value; }
-        }
-
-        public int bottom
-        {
-            get { return m_Bottom; }
-            set { m_Bottom = value; }
         }
 
         public int horizontal
         {
             get { return left + right; }
-        }
-
-        public int vertical
-        {
-            get { return top + bottom; }
         }
     }
 }

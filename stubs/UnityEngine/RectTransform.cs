@@ -12,12 +12,6 @@ namespace UnityEngine
             Bottom
         }
 
-        public enum Axis
-        {
-            Horizontal,
-            Vertical
-        }
-
         [SerializeField] private Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
         [SerializeField] private Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
         [SerializeField] private Vector2 m_AnchoredPosition;
@@ -70,16 +64,6 @@ namespace UnityEngine
         {
             get { return m_AnchoredPosition; }
             set { m_AnchoredPosition = value; }
-        }
-
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(m_AnchoredPosition.x, m_AnchoredPosition.y, m_LocalZ); }
-            set
-            {
-                m_AnchoredPosition = new Vector2(value.x, value.y);
-                m_LocalZ = value.z;
-            }
         }
 
         public Vector2 anchorMin
@@ -137,15 +121,6 @@ namespace UnityEngine
                 m_SizeDelta += offset;
                 m_AnchoredPosition += Vector2.Scale(offset, m_Pivot);
             }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            Vector2 parentSize = ParentSize;
-            int i = (int)axis;
-            Vector2 delta = m_SizeDelta;
-            delta[i] = size - parentSize[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
-            m_SizeDelta = delta;
         }
 
         /// <summary>Anchors the rectangle to one edge of its parent, inset by inset, with the given size.</summary>

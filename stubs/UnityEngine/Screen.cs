@@ -6,12 +6,12 @@ namespace UnityEngine
         /// <summary>
         /// Pixels; set by the host.
         /// </summary>
-        public static int width { get; set; } = 1080;
+        public static int width { get; set; }
 
         /// <summary>
         /// Pixels; set by the host.
         /// </summary>
-        public static int height { get; set; } = 1920;
+        public static int height { get; set; }
 
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }

@@ -20,7 +20,6 @@ namespace UnityEngine
         /// <summary>A RectTransform replacing this one takes over its place in the hierarchy.</summary>
         internal void TakeOver(Transform old)
         {
-            m_LocalPosition = old.m_LocalPosition;
             m_LocalRotation = old.m_LocalRotation;
             m_LocalEuler = old.m_LocalEuler;
             m_LocalScale = old.m_LocalScale;
@@ -36,7 +35,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, true); }
         }
 
         public Transform root
@@ -189,30 +187,9 @@ namespace UnityEngine
             set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 lossyScale
         {
             get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-        }
-
-        public Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
         }
 
         public Vector3 TransformPoint(Vector3 point)
@@ -226,16 +203,6 @@ namespace UnityEngine
             Vector3 p = (m_Parent == null ? point : m_Parent.InverseTransformPoint(point)) - localPosition;
             p = Quaternion.Inverse(m_LocalRotation) * p;
             return new Vector3(Div(p.x, m_LocalScale.x), Div(p.y, m_LocalScale.y), Div(p.z, m_LocalScale.z));
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            localRotation = m_LocalRotation * Quaternion.Euler(eulers);
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle));
         }
 
         /// <summary>Turns by angle degrees about axis, in local space.</summary>

@@ -69,27 +69,7 @@ namespace UnityEngine
             return new Vector2(a.x - b.x, a.y - b.y);
         }
 
-        public static Vector2 operator *(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x * b.x, a.y * b.y);
-        }
-
-        public static Vector2 operator /(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x / b.x, a.y / b.y);
-        }
-
-        public static Vector2 operator -(Vector2 a)
-        {
-            return new Vector2(-a.x, -a.y);
-        }
-
         public static Vector2 operator *(Vector2 a, float d)
-        {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
-        public static Vector2 operator *(float d, Vector2 a)
         {
             return new Vector2(a.x * d, a.y * d);
         }
@@ -142,20 +122,11 @@ namespace UnityEngine
             return x.GetHashCode() ^ (y.GetHashCode() << 2);
         }
 
-        /// <summary>
-        /// Formats one component; a value that rounds to zero prints without a minus sign.
-        /// </summary>
-        private static string Format(float value, string format)
-        {
-            var text = value.ToString(format, CultureInfo.InvariantCulture);
-            return text.TrimStart('-').Trim('0', '.').Length == 0 ? text.TrimStart('-') : text;
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0}, {1})",
-                                 Format(x, "F2"),
-                                 Format(y, "F2"));
+                                 Mathf.Format(x, "F2"),
+                                 Mathf.Format(y, "F2"));
         }
     }
 }

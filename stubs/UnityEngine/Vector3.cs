@@ -91,16 +91,6 @@ namespace UnityEngine
             return new Vector3(a.x * d, a.y * d, a.z * d);
         }
 
-        public static Vector3 operator *(float d, Vector3 a)
-        {
-            return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public static Vector3 operator /(Vector3 a, float d)
-        {
-            return new Vector3(a.x / d, a.y / d, a.z / d);
-        }
-
         /// <summary>
         /// Approximate, as in Unity: equal when the squared distance is below 1e-10.
         /// </summary>
@@ -135,21 +125,12 @@ namespace UnityEngine
             return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
         }
 
-        /// <summary>
-        /// Formats one component; a value that rounds to zero prints without a minus sign.
-        /// </summary>
-        private static string Format(float value, string format)
-        {
-            var text = value.ToString(format, CultureInfo.InvariantCulture);
-            return text.TrimStart('-').Trim('0', '.').Length == 0 ? text.TrimStart('-') : text;
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})",
-                                 Format(x, "F2"),
-                                 Format(y, "F2"),
-                                 Format(z, "F2"));
+                                 Mathf.Format(x, "F2"),
+                                 Mathf.Format(y, "F2"),
+                                 Mathf.Format(z, "F2"));
         }
     }
 }

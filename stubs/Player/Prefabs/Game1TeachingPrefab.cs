@@ -2,7 +2,6 @@
 // what Game1Teaching (BaseTeaching) and its steps bind: the menu button, the timer, and three steps (the first
 // active); the last holds the unique tile to tap (CommonAnimationNew with one scale entry for PlayScale(0)) and
 // the hidden finger, blank art.
-using System.Collections.Generic;
 using UnityEngine;
 using static Player.Kit;
 
@@ -19,9 +18,7 @@ namespace Player
 
             step3.Item = Image("Item", step3, "ItemBg", 200, 200).gameObject;
             step3.CommonCa = step3.Item.AddComponent<CommonAnimationNew>();
-            var pulse = new CommonAnimationScale { playTime = 0.5f };
-            pulse.scaleList.AddRange(new[] { Vector3.one, Vector3.one * 1.2f, Vector3.one });
-            step3.CommonCa.scaleAnimationList = new List<CommonAnimationScale> { pulse };
+            step3.CommonCa.scaleAnimationList.Add(ScaleEntry(0.5f, 1, 1.2f, 1));
             step3.Finger = Hidden(Image("Finger", step3, "Finger").gameObject);
             return teaching.gameObject;
         }

@@ -2,7 +2,7 @@
 // what Game2Teaching (BaseTeaching) and its steps bind: the menu button, the timer, and three steps (the first
 // active); the last holds the arrows, the centre element flying to its twin on the right (CommonAnimationNew
 // with one two-point path) and shaking on a wrong tap (CommonAnimation angle), the wrong mark and the finger,
-// blank art.
+// blank art. The left group's item is left out: no script reads it.
 using System.Collections.Generic;
 using Nodes.GameTeachingNode.GameTeaching.Game2;
 using UnityEngine;
@@ -20,9 +20,6 @@ namespace Player
             var step3 = Step<Game2Step3>(teaching);
 
             var go = step3.gameObject;
-            var left = UI("LeftGroup", go, 320, 480);
-            left.transform.localPosition = new Vector3(-300, 300, 0);
-            step3.WrongItem = Image("WrongItem", left, "TargetBg").gameObject;
             step3.RightTran = Image("RightItem", UI("RightGroup", go, 320, 480), "TargetBg").transform;
             step3.RightTran.parent.localPosition = new Vector3(300, 300, 0);
             step3.CenterTran = UI("CenterTran", go, 300, 300).transform;
@@ -34,10 +31,7 @@ namespace Player
             {
                 new CommonAnimationPoint { playTime = 0.5f, pointList = new List<Vector3> { Vector3.zero, Vector3.zero } }
             };
-            step3.CommonCa = centre.AddComponent<CommonAnimation>();
-            step3.CommonCa.angle = true;
-            step3.CommonCa.angleList = new List<Vector3> { Vector3.zero, new Vector3(0, 0, 15), new Vector3(0, 0, -15), Vector3.zero };
-            step3.CommonCa.angleTime = 0.1f;
+            step3.CommonCa = Shake(centre, 0.1f);
             step3.LeftArrow = Button("LeftArrow", go, "LeftArrow");
             step3.RightArrow = Button("RightArrow", go, "RightArrow");
             step3.WrongImg = Hidden(Image("WrongImg", go, "WrongIcon").gameObject);

@@ -2,7 +2,6 @@
 // what Game6Teaching (BaseTeaching) and Game6Step1 … Game6Step4 look up or bind: the menu button, the timer, the
 // four steps (the first shown), and in steps 3 and 4 the tile to tap, its scale effect that plays when shown and
 // hides at its end, and the hint images, blank art.
-using System.Collections.Generic;
 using Nodes.GameTeachingNode.GameTeaching.Game6;
 using UnityEngine;
 using static Player.Kit;
@@ -19,28 +18,22 @@ namespace Player
 
             var step3 = Step<Game6Step3>(teaching);
             step3.Item = Button("Item", step3, "Game6ItemBg");
-            step3.ScaleCommon = ScaleEffect(step3.Item);
+            step3.ScaleCommon = HitEffect(step3.Item);
             step3.One = Image("One", step3, "Game6One").gameObject;
             step3.Three = Hidden(Image("Three", step3, "Game6Three").gameObject);
             step3.Finger = Hidden(Image("Finger", step3, "Finger").gameObject);
-            step3.commonCa = step3.Finger.AddComponent<CommonAnimation>();
-            step3.commonCa.scale = true;
-            step3.commonCa.scaleList = new List<Vector3> { Vector3.one, Vector3.one * 0.8f, Vector3.one };
-            step3.commonCa.scaleTime = 0.2f;
+            step3.commonCa = Scale(step3.Finger, 0.2f, Vector3.one, Vector3.one * 0.8f, Vector3.one);
 
             var step4 = Step<Game6Step4>(teaching);
             step4.Item = Button("Item", step4, "Game6ItemBg");
-            step4.ScaleCommon = ScaleEffect(step4.Item);
+            step4.ScaleCommon = HitEffect(step4.Item);
             step4.commonCa = Hidden(Image("Finger", step4, "Finger").gameObject);
             return teaching.gameObject;
         }
 
-        private static CommonAnimationNew ScaleEffect(GameObject item)
+        private static CommonAnimationNew HitEffect(GameObject item)
         {
-            var effect = Hidden(Image("Scale", item, "Game6Hit").gameObject).AddComponent<CommonAnimationNew>();
-            effect.scale = effect.isAutoPlay = effect.isDisappear = true;
-            effect.scaleAnimationList.Add(new CommonAnimationScale { playTime = 0.3f, scaleList = new List<Vector3> { Vector3.one, Vector3.one * 1.3f } });
-            return effect;
+            return Flash(Hidden(Image("Scale", item, "Game6Hit").gameObject), 0.3f, 1, 1.3f);
         }
     }
 }

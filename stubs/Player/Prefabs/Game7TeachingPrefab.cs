@@ -2,7 +2,6 @@
 // the scripts look up or bind: Game7Teaching (BaseTeaching) with its menu button, timer and one step, Game7Step4,
 // with the three number tiles, the cell's head image, the delete badge, the three digit sprites, the hint
 // animation shown after ten seconds and the replay-voice button. Blank art.
-using System.Collections.Generic;
 using UnityEngine;
 using static Player.Kit;
 
@@ -27,11 +26,7 @@ namespace Player
             step.Num3Sprite = Blank("Animal3");
             step.PlayMusic = Button("PlayMusic", stepGo, "Horn");
             var finger = Image("Finger", stepGo, "Finger");
-            var hint = finger.gameObject.AddComponent<CommonAnimation>();
-            hint.isAutoPlay = true;
-            hint.scale = true;
-            hint.scaleTime = 0.3f;
-            hint.scaleList = new List<Vector3> { Vector3.one, Vector3.one * 0.8f, Vector3.one };
+            Scale(finger.gameObject, 0.3f, Vector3.one, Vector3.one * 0.8f, Vector3.one).isAutoPlay = true;
             step.commonCa = Hidden(finger.gameObject);
             return teaching.gameObject;
         }

@@ -1,6 +1,6 @@
 // Stand-in for an editor-made prefab: GameLevelSelectNode (bundle "UIResources/Node"), rebuilt with only the
-// fields the node binds: the game's icon, name, type and description, the level group, and the level item
-// prefab (a button with a Text child for its number).
+// fields the node reads: the game's icon, name and type, the level group, and the level item prefab (a button
+// with a Text child for its number).
 using UnityEngine;
 using UnityEngine.UI;
 using static Player.Kit;
@@ -16,7 +16,6 @@ namespace Player
             node.gameIcon = UI("GameIcon", root, 200, 200).AddComponent<RawImage>();
             node.gameNameTxt = Text("GameName", root);
             node.gameTypeTxt = Text("GameType", root);
-            node.gameDesTxt = Text("GameDes", root);
             var group = UI("LevelGroup", root, 1000, 1200);
             var grid = group.AddComponent<GridLayoutGroup>();
             grid.cellSize = new Vector2(180, 180);

@@ -2,7 +2,6 @@
 // the node binds: the content holding its two CommonAnimation in the order the node reads them (the number,
 // which pops for a second on each count, then the end picture, hidden at scale 0 until it pops up), and the
 // number's Text.
-using System.Collections.Generic;
 using UnityEngine;
 using static Player.Kit;
 
@@ -17,19 +16,11 @@ namespace Player
             var content = UI("Content", root, 600, 600);
             node.content = content;
             node.text = Text("Number", content, "", 300, 300);
-            Pop(node.text.gameObject, 1f, new Vector3(1.5f, 1.5f, 1), Vector3.one);
+            Scale(node.text.gameObject, 1f, new Vector3(1.5f, 1.5f, 1), Vector3.one);
             var end = Image("Start", content, "CountDownStart", 400, 200).gameObject;
             end.transform.localScale = Vector3.zero;
-            Pop(end, 0.25f, Vector3.zero, new Vector3(1.2f, 1.2f, 1), Vector3.one);
+            Scale(end, 0.25f, Vector3.zero, new Vector3(1.2f, 1.2f, 1), Vector3.one);
             return root;
-        }
-
-        private static void Pop(GameObject go, float time, params Vector3[] scales)
-        {
-            var anim = go.AddComponent<CommonAnimation>();
-            anim.scale = true;
-            anim.scaleList = new List<Vector3>(scales);
-            anim.scaleTime = time;
         }
     }
 }

@@ -2,7 +2,6 @@
 // "Game{id}Teaching"), rebuilt with only the fields it binds: the skip button, the title, and StepNode with two
 // GameTeachStep (each a Next trigger and a shaking next-step tip, the second hidden) and the hidden end page, a
 // GameTeachEnd with its tip, replay and finish animations and Go, the whole page.
-using System.Collections.Generic;
 using UnityEngine;
 using static Player.Kit;
 
@@ -23,10 +22,9 @@ namespace Player
             var step2 = Step(stepNode, "Step2");
             Hidden(step2.gameObject);
             var end = Hidden(Panel("End", stepNode)).AddComponent<GameTeachEnd>();
-            end.text_Content = Text("Content", end, "学会了吗？");
-            end.tipsAnim = Anim(Image("Tips", end, "EndTips").gameObject, new Vector3(0, 0, 1), Vector3.one);
-            end.rePlayAnim = Anim(Button("BtnRePlay", end, "BtnRePlay"), new Vector3(0, 0, 1), Vector3.one);
-            end.teachEndAnim = Anim(Button("BtnFinish", end, "BtnFinish"), new Vector3(0, 0, 1), Vector3.one);
+            end.tipsAnim = Scale(Image("Tips", end, "EndTips").gameObject, 0.3f, new Vector3(0, 0, 1), Vector3.one);
+            end.rePlayAnim = Scale(Button("BtnRePlay", end, "BtnRePlay"), 0.3f, new Vector3(0, 0, 1), Vector3.one);
+            end.teachEndAnim = Scale(Button("BtnFinish", end, "BtnFinish"), 0.3f, new Vector3(0, 0, 1), Vector3.one);
             end.Go = root;
             step1.nextStep = step2;
             step2.nextStep = end;
@@ -37,22 +35,8 @@ namespace Player
         {
             var step = Panel(name, stepNode).AddComponent<GameTeachStep>();
             step.trigger = Button("BtnNext", step, "BtnNext");
-            var tips = Image("NextTips", step, "NextTips").gameObject.AddComponent<CommonAnimation>();
-            tips.angle = true;
-            tips.angleList = new List<Vector3> { Vector3.zero, new Vector3(0, 0, 15), new Vector3(0, 0, -15), Vector3.zero };
-            tips.angleTime = 0.1f;
-            step.nextTips = tips.gameObject;
+            step.nextTips = Shake(Image("NextTips", step, "NextTips").gameObject, 0.1f).gameObject;
             return step;
-        }
-
-        /// <summary>A CommonAnimation that scales its object through the given scales, 0.3 s a step.</summary>
-        private static CommonAnimation Anim(GameObject go, params Vector3[] scales)
-        {
-            var anim = go.AddComponent<CommonAnimation>();
-            anim.scale = true;
-            anim.scaleList = new List<Vector3>(scales);
-            anim.scaleTime = 0.3f;
-            return anim;
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Player
 
             map.LightClose = Image("LightClose", mapGo, "GlobeOff").gameObject;
             map.LightOpen = Hidden(Image("LightOpen", mapGo, "GlobeOn").gameObject);
-            map.CommonCa = Flash(map.LightOpen);
+            map.CommonCa = Flash(map.LightOpen, 0.5f, 1, 1.2f, 1);
 
             var itemGo = Hidden(Image("Item", mapGo, "Cell", 200, 200).gameObject);
             var item = itemGo.AddComponent<Game11Item>();
@@ -46,24 +46,9 @@ namespace Player
             item.map = map;
             map.itemTf = item;
 
-            node.RightCa = Flash(Hidden(Image("RightCa", root, "Right").gameObject));
-            node.WrongCa = Flash(Hidden(Image("WrongCa", root, "Wrong").gameObject));
+            node.RightCa = Flash(Hidden(Image("RightCa", root, "Right").gameObject), 0.5f, 1, 1.2f, 1);
+            node.WrongCa = Flash(Hidden(Image("WrongCa", root, "Wrong").gameObject), 0.5f, 1, 1.2f, 1);
             return root;
-        }
-
-        /// <summary>A half-second pulse that plays when shown and hides itself at the end.</summary>
-        private static CommonAnimationNew Flash(GameObject go)
-        {
-            var ca = go.AddComponent<CommonAnimationNew>();
-            ca.scale = true;
-            ca.isAutoPlay = true;
-            ca.isDisappear = true;
-            ca.scaleAnimationList.Add(new CommonAnimationScale
-            {
-                playTime = 0.5f,
-                scaleList = new List<Vector3> { Vector3.one, Vector3.one * 1.2f, Vector3.one }
-            });
-            return ca;
         }
     }
 }

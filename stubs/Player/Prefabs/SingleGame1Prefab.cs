@@ -18,17 +18,16 @@ namespace Player
         {
             var root = Panel("SingleGame1", null);
             var node = root.AddComponent<Game1Node>();
-            node.main = (RectTransform)root.transform;
 
             var grid = UI("itemsContainer", root, 900, 900).AddComponent<GridLayoutGroup>();
             grid.constraint = GridLayoutGroup.Constraint.FixedColumnCount;
             node.itemsContainer = grid;
-            node.correctCA = Flash(UI("correctCA", root, 400, 400), Scale(0.5f, 0, 1.2f, 1));
-            node.incorrectCA = Flash(UI("incorrectCA", root, 400, 400), Scale(0.5f, 0, 1.2f, 1));
-            var red = Image("redFlash", root, "RedFlash", 1080, 1920).gameObject;
-            var redCa = Flash(red, null);
-            redCa.alpha = true;
-            redCa.alphaAnimationList = new List<CommonAnimationAlpha> { new CommonAnimationAlpha { playTime = 0.3f, alphaList = new List<float> { 1, 0 } } };
+            node.correctCA = Flash(Hidden(UI("correctCA", root, 400, 400)), 0.5f, 0, 1.2f, 1);
+            node.incorrectCA = Flash(Hidden(UI("incorrectCA", root, 400, 400)), 0.5f, 0, 1.2f, 1);
+            var red = Hidden(Image("redFlash", root, "RedFlash", 1080, 1920).gameObject);
+            var redCa = red.AddComponent<CommonAnimationNew>();
+            redCa.alpha = redCa.isAutoPlay = redCa.isDisappear = true;
+            redCa.alphaAnimationList.Add(new CommonAnimationAlpha { playTime = 0.3f, alphaList = new List<float> { 1, 0 } });
             node.redFlash = red;
             node.allPossibleColors = new[] { new Color(1, 0, 0), new Color(0, 1, 0), new Color(0, 0, 1), new Color(1, 1, 0) };
             node.allPossibleTextures = new[] { Blank("Circle"), Blank("Square"), Blank("Triangle"), Blank("Star") };
@@ -41,47 +40,22 @@ namespace Player
             var go = UI("item", null, 200, 200);
             var item = go.AddComponent<Game1Item>();
             item.openingShowCA = go.AddComponent<CommonAnimationNew>();
-            item.openingShowCA.isAutoPlay = true;
-            Add(item.openingShowCA, Scale(0.3f, 0, 1));
+            item.openingShowCA.scale = item.openingShowCA.isAutoPlay = true;
+            item.openingShowCA.scaleAnimationList.Add(ScaleEntry(0.3f, 0, 1));
 
             var bg = Image("Bg", go, "ItemBg", 200, 200);
             var container = UI("iconContainer", bg, 200, 200);
-            Add(container.AddComponent<CommonAnimationNew>(), Scale(0.5f, 1, 1.2f, 1)).isBackInit = true;
+            var pulse = container.AddComponent<CommonAnimationNew>();
+            pulse.scale = pulse.isBackInit = true;
+            pulse.scaleAnimationList.Add(ScaleEntry(0.5f, 1, 1.2f, 1));
             var shake = container.AddComponent<CommonAnimationNew>();
-            shake.angle = true;
-            shake.isBackInit = true;
-            shake.angleAnimationList = new List<CommonAnimationAngle>
-            {
-                new CommonAnimationAngle { playTime = 0.3f, angleList = new List<Vector3> { Vector3.zero, new Vector3(0, 0, 15), new Vector3(0, 0, -15), Vector3.zero } }
-            };
+            shake.angle = shake.isBackInit = true;
+            shake.angleAnimationList.Add(new CommonAnimationAngle { playTime = 0.3f, angleList = ShakeAngles() });
             item.iconContainer = container;
             item.icon = Panel("icon", container).AddComponent<Image>();
-            item.clickEffect = Flash(UI("clickEffect", go, 200, 200), Scale(0.3f, 1, 1.3f)).gameObject;
+            item.clickEffect = Hidden(UI("clickEffect", go, 200, 200));
+            Flash(item.clickEffect, 0.3f, 1, 1.3f);
             return go;
-        }
-
-        /// <summary>Hidden; plays when activated and hides again at the end.</summary>
-        private static CommonAnimationNew Flash(GameObject go, CommonAnimationScale scale)
-        {
-            var ca = go.AddComponent<CommonAnimationNew>();
-            ca.isAutoPlay = true;
-            ca.isDisappear = true;
-            go.SetActive(false);
-            return scale == null ? ca : Add(ca, scale);
-        }
-
-        private static CommonAnimationNew Add(CommonAnimationNew ca, CommonAnimationScale scale)
-        {
-            ca.scale = true;
-            ca.scaleAnimationList = new List<CommonAnimationScale> { scale };
-            return ca;
-        }
-
-        private static CommonAnimationScale Scale(float time, params float[] scales)
-        {
-            var entry = new CommonAnimationScale { playTime = time };
-            foreach (var s in scales) entry.scaleList.Add(Vector3.one * s);
-            return entry;
         }
     }
 }

@@ -34,8 +34,8 @@ namespace Player
             node.map = map;
             map.game7ItemPf = Item(root, node);
 
-            node.RightAnim = Result(root, "RightAnim");
-            node.WrongAnim = Result(root, "WrongAnim");
+            node.RightAnim = Flash(Hidden(Image("RightAnim", root, "RightAnim").gameObject), 1, 0, 1);
+            node.WrongAnim = Flash(Hidden(Image("WrongAnim", root, "WrongAnim").gameObject), 1, 0, 1);
             return root;
         }
 
@@ -45,18 +45,6 @@ namespace Player
             var ca = go.AddComponent<CommonAnimation>();
             ca.pointTime = ca.scaleTime = ca.angleTime = ca.alphaTime = 0.5f;
             return ca;
-        }
-
-        /// <summary>A praise or mistake picture that plays for a second when shown, then hides.</summary>
-        private static CommonAnimationNew Result(GameObject root, string name)
-        {
-            var anim = Hidden(Image(name, root, name).gameObject).AddComponent<CommonAnimationNew>();
-            anim.isAutoPlay = anim.isDisappear = anim.scale = true;
-            var entry = new CommonAnimationScale { playTime = 1 };
-            entry.scaleList.Add(Vector3.zero);
-            entry.scaleList.Add(Vector3.one);
-            anim.scaleAnimationList.Add(entry);
-            return anim;
         }
 
         private static Game22Item Item(GameObject root, Game22Node node)

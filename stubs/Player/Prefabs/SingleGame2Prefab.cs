@@ -58,14 +58,8 @@ namespace Player
             fly.point = true;
             fly.isWorldPoint = true;
             fly.pointTime = 0.3f;
-            var shake = go.AddComponent<CommonAnimation>();
-            shake.angle = true;
-            shake.angleList = new List<Vector3> { Vector3.zero, new Vector3(0, 0, 15), new Vector3(0, 0, -15), Vector3.zero };
-            shake.angleTime = 0.1f;
-            var pulse = go.AddComponent<CommonAnimation>();
-            pulse.scale = true;
-            pulse.scaleList = new List<Vector3> { Vector3.one, Vector3.one * 1.2f, Vector3.one };
-            pulse.scaleTime = 0.15f;
+            Shake(go, 0.1f);
+            Scale(go, 0.15f, Vector3.one, Vector3.one * 1.2f, Vector3.one);
             go.AddComponent<CommonAnimation>();
 
             var content = UI("Content", go, 150, 150);

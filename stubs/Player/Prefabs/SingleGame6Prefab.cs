@@ -1,6 +1,6 @@
 // Stand-in for an editor-made prefab: SingleGame6 (bundle "Game/SingleGame/SingleGame6/Prefab"), rebuilt with
 // only what Game6Node, Game6MapManager and Game6Item look up or bind: the theme (a ConfigHandler with one sprite
-// config of two themes on the background), the target number with its animations, the right/wrong/face images,
+// config of two themes on the background), the target number with its animations, the right and wrong images,
 // the map with its grid as child 0, and the tile template (inside an inactive holder, so its clones are active
 // and its page link survives Instantiate), blank art.
 using System.Collections.Generic;
@@ -22,12 +22,10 @@ namespace Player
             var target = UI("Target", root, 300, 200);
             node.TargetAnim = Scales(target, 0.2f, 0.3f);
             node.targetNumTxt = Text("TargetNum", target, "0");
-            node.targetTextCa = node.targetNumTxt.gameObject.AddComponent<CommonAnimation>();
-            node.targetTextCa.scale = true;
-            node.targetTextCa.scaleList = new List<Vector3> { Vector3.one, Vector3.one * 1.2f, Vector3.one };
-            node.targetTextCa.scaleTime = 0.1f;
+            node.targetTextCa = Scale(node.targetNumTxt.gameObject, 0.1f, Vector3.one, Vector3.one * 1.2f, Vector3.one);
 
-            node.RightImg = Flash(Image("RightImg", root, "Game6Right", 400, 400).gameObject, 0.6f);
+            node.RightImg = Hidden(Image("RightImg", root, "Game6Right", 400, 400).gameObject);
+            Flash(node.RightImg, 0.6f, 0.8f, 1);
             node.WrongImg = Hidden(Image("WrongImg", root, "Game6Wrong", 400, 400).gameObject);
             node.FaceImg = Image("FaceImg", root, "Game6Face", 200, 200).gameObject;
 
@@ -43,14 +41,11 @@ namespace Player
             tile.page = node;
             tile.scaleAnim = Scales(item, 0.2f, 0.3f);
             tile.Item = UI("Item", item, 200, 200);
-            tile.ItemAnim = tile.Item.AddComponent<CommonAnimation>();
-            tile.ItemAnim.angle = true;
-            tile.ItemAnim.angleList = new List<Vector3> { Vector3.zero, new Vector3(0, 0, 15), new Vector3(0, 0, -15), Vector3.zero };
-            tile.ItemAnim.angleTime = 0.1f;
+            tile.ItemAnim = Shake(tile.Item, 0.1f);
             tile.ItemBg = Image("ItemBg", tile.Item, "Game6ItemBg", 200, 200);
             tile.numTxt = Text("Num", tile.Item, "", 200, 200);
             tile.hit = Image("Hit", tile.Item, "Game6Hit", 200, 200);
-            Flash(tile.hit.gameObject, 0.3f);
+            Flash(Hidden(tile.hit.gameObject), 0.3f, 0.8f, 1);
             tile.imageColor = new Color(0.6f, 0.6f, 0.6f);
             tile.textColor = new Color(1f, 0.9f, 0.2f);
             manager.game17ItemPf = tile;
@@ -61,21 +56,9 @@ namespace Player
         private static CommonAnimationNew Scales(GameObject go, float outTime, float inTime)
         {
             var anim = go.AddComponent<CommonAnimationNew>();
-            anim.scaleAnimationList = new List<CommonAnimationScale>
-            {
-                new CommonAnimationScale { playTime = outTime, scaleList = new List<Vector3> { Vector3.one, Vector3.zero } },
-                new CommonAnimationScale { playTime = inTime, scaleList = new List<Vector3> { Vector3.zero, Vector3.one } }
-            };
+            anim.scaleAnimationList.Add(ScaleEntry(outTime, 1, 0));
+            anim.scaleAnimationList.Add(ScaleEntry(inTime, 0, 1));
             return anim;
-        }
-
-        /// <summary>A hidden effect that plays its scale when shown and hides itself at the end.</summary>
-        private static GameObject Flash(GameObject go, float time)
-        {
-            var anim = go.AddComponent<CommonAnimationNew>();
-            anim.scale = anim.isAutoPlay = anim.isDisappear = true;
-            anim.scaleAnimationList.Add(new CommonAnimationScale { playTime = time, scaleList = new List<Vector3> { Vector3.one * 0.8f, Vector3.one } });
-            return Hidden(go);
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for an editor-made prefab: SingleGame7 (bundle "Game/SingleGame/SingleGame7/Prefab"), rebuilt with only
 // what the scripts look up or bind: Game7Node with the board panel Game7GamePnl (its three-point entry
 // animation, Bg, the cell grid, the hidden pool holding the cell template, group colours), the number bar
-// (six ItemNode buttons, each with an Image child) and the delete sprites; the cell template Game7Item with its
+// (six ItemNode buttons, each with an Image child); the cell template Game7Item with its
 // background, "FixedImg", the head digit (pop-in and shake animations), drag and delete images, four edge lines,
 // four corners, six group colours and six animal sprites. Blank art.
 using System.Collections.Generic;
@@ -83,7 +83,7 @@ namespace Player
                 new CommonAnimationAngle
                 {
                     playTime = 0.4f,
-                    angleList = new List<Vector3> { Vector3.zero, new Vector3(0, 0, 15), new Vector3(0, 0, -15), Vector3.zero }
+                    angleList = ShakeAngles()
                 }
             };
             cell.DragImg = HiddenImage("DragImg", cell, null, 180, 180);

@@ -26,12 +26,8 @@ namespace Player
             common.btnMenu = Button("BtnMenu", panel, "BtnMenu");
 
             var sound = UI("BtnSound", panel);
-            var radio = sound.AddComponent<RadioButton>();
             common.btnSoundOpen = Button("Open", sound, "SoundOpen");
             common.btnSoundClose = Hidden(Button("Close", sound, "SoundClose"));
-            radio.trueShow = common.btnSoundOpen;
-            radio.falseShow = common.btnSoundClose;
-            Set(common, "btnSound", radio);
 
             Set(common, "gameTimer", Text("GameTimer", panel).gameObject.AddComponent<Timer>());
             Set(common, "score", Group(panel, "Score", common, "txtScore"));

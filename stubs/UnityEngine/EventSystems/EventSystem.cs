@@ -1,9 +1,8 @@
-// Stand-in for the Unity engine (UnityEngine.EventSystems): the event system, as plain state. The host sends the
-// pointer events itself through ExecuteEvents; no component here reads input.
+// Stand-in for the Unity engine (UnityEngine.EventSystems): the event system, only as the type that event data
+// is made for. The host sends the pointer events itself through ExecuteEvents; no component here reads input.
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current { get; set; }
     }
 }

@@ -9,69 +9,29 @@ namespace UnityEngine.EventSystems
     {
         public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 
-        private static readonly EventFunction<IPointerDownHandler> s_PointerDownHandler =
+        public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } =
             (handler, eventData) => handler.OnPointerDown((PointerEventData)eventData);
 
-        private static readonly EventFunction<IPointerUpHandler> s_PointerUpHandler =
+        public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } =
             (handler, eventData) => handler.OnPointerUp((PointerEventData)eventData);
 
-        private static readonly EventFunction<IPointerClickHandler> s_PointerClickHandler =
+        public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } =
             (handler, eventData) => handler.OnPointerClick((PointerEventData)eventData);
 
-        private static readonly EventFunction<IPointerEnterHandler> s_PointerEnterHandler =
+        public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } =
             (handler, eventData) => handler.OnPointerEnter((PointerEventData)eventData);
 
-        private static readonly EventFunction<IPointerExitHandler> s_PointerExitHandler =
+        public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } =
             (handler, eventData) => handler.OnPointerExit((PointerEventData)eventData);
 
-        private static readonly EventFunction<IBeginDragHandler> s_BeginDragHandler =
+        public static EventFunction<IBeginDragHandler> beginDragHandler { get; } =
             (handler, eventData) => handler.OnBeginDrag((PointerEventData)eventData);
 
-        private static readonly EventFunction<IDragHandler> s_DragHandler =
+        public static EventFunction<IDragHandler> dragHandler { get; } =
             (handler, eventData) => handler.OnDrag((PointerEventData)eventData);
 
-        private static readonly EventFunction<IEndDragHandler> s_EndDragHandler =
+        public static EventFunction<IEndDragHandler> endDragHandler { get; } =
             (handler, eventData) => handler.OnEndDrag((PointerEventData)eventData);
-
-        public static EventFunction<IPointerDownHandler> pointerDownHandler
-        {
-            get { return s_PointerDownHandler; }
-        }
-
-        public static EventFunction<IPointerUpHandler> pointerUpHandler
-        {
-            get { return s_PointerUpHandler; }
-        }
-
-        public static EventFunction<IPointerClickHandler> pointerClickHandler
-        {
-            get { return s_PointerClickHandler; }
-        }
-
-        public static EventFunction<IPointerEnterHandler> pointerEnterHandler
-        {
-            get { return s_PointerEnterHandler; }
-        }
-
-        public static EventFunction<IPointerExitHandler> pointerExitHandler
-        {
-            get { return s_PointerExitHandler; }
-        }
-
-        public static EventFunction<IBeginDragHandler> beginDragHandler
-        {
-            get { return s_BeginDragHandler; }
-        }
-
-        public static EventFunction<IDragHandler> dragHandler
-        {
-            get { return s_DragHandler; }
-        }
-
-        public static EventFunction<IEndDragHandler> endDragHandler
-        {
-            get { return s_EndDragHandler; }
-        }
 
         /// <summary>
         /// The components of target that implement T and, when they are behaviours, are active and enabled. An

@@ -13,23 +13,10 @@ namespace UnityEngine.EventSystems
         /// <summary>The object the pointer is over.</summary>
         public GameObject pointerEnter { get; set; }
 
-        /// <summary>The object that received the pointer down.</summary>
-        public GameObject pointerPress { get; set; }
-
         /// <summary>The object that receives the drag.</summary>
         public GameObject pointerDrag { get; set; }
 
-        public bool eligibleForClick { get; set; }
-
         /// <summary>The current pointer position.</summary>
         public Vector2 position { get; set; }
-
-        /// <summary>The movement since the last event.</summary>
-        public Vector2 delta { get; set; }
-
-        /// <summary>Where the pointer went down.</summary>
-        public Vector2 pressPosition { get; set; }
-
-        public bool dragging { get; set; }
     }
 }

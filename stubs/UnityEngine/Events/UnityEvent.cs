@@ -17,16 +17,6 @@ namespace UnityEngine.Events
             m_Calls.Add(call);
         }
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            m_Calls.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            m_Calls.Clear();
-        }
-
         /// <summary>
         /// Calls the listeners in the order they were added; a listener added or removed during the call takes
         /// effect from the next one. Exceptions are not caught, as in Unity.

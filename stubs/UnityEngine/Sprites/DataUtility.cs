@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine.Sprites): sprite data for mesh building.
-using UnityEngine;
-
 namespace UnityEngine.Sprites
 {
     public static class DataUtility

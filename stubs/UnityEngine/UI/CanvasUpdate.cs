@@ -1,13 +1,8 @@
-// Stand-in for the Unity engine (UnityEngine.UI): the stages of a canvas update.
+// Stand-in for the Unity engine (UnityEngine.UI): the stages of a canvas update (only the one that builds meshes).
 namespace UnityEngine.UI
 {
     public enum CanvasUpdate
     {
-        Prelayout = 0,
-        Layout = 1,
-        PostLayout = 2,
-        PreRender = 3,
-        LatePreRender = 4,
-        MaxUpdateValue = 5
+        PreRender = 3
     }
 }

@@ -54,11 +54,10 @@ namespace UnityEngine.UI
         /// <summary>
         /// PreRender builds the mesh: OnPopulateMesh (nothing when the rect has a negative size), then ModifyMesh
         /// of every IMeshModifier component on the object, in component order, enabled or not (as in Unity,
-        /// where each effect checks for itself). Other stages do nothing.
+        /// where each effect checks for itself).
         /// </summary>
         public virtual void Rebuild(CanvasUpdate update)
         {
-            if (update != CanvasUpdate.PreRender) return;
             var vh = new VertexHelper();
             Rect r = rectTransform.rect;
             if (r.width >= 0 && r.height >= 0) OnPopulateMesh(vh);

@@ -14,8 +14,7 @@ namespace UnityEngine.UI
         public enum Constraint
         {
             Flexible = 0,
-            FixedColumnCount = 1,
-            FixedRowCount = 2
+            FixedColumnCount = 1
         }
 
         [SerializeField] protected RectOffset m_Padding = new RectOffset();
@@ -82,8 +81,7 @@ namespace UnityEngine.UI
 
         /// <summary>
         /// Places the cells row by row from the upper left corner, inside the padding: constraintCount columns
-        /// (FixedColumnCount), enough columns for constraintCount rows (FixedRowCount), or as many columns as fit
-        /// the width (Flexible).
+        /// (FixedColumnCount), or as many columns as fit the width (Flexible).
         /// </summary>
         public virtual void SetLayoutVertical()
         {
@@ -93,14 +91,11 @@ namespace UnityEngine.UI
             int columns;
             if (m_Constraint == Constraint.FixedColumnCount)
                 columns = m_ConstraintCount;
-            else if (m_Constraint == Constraint.FixedRowCount)
-                columns = Mathf.CeilToInt(count / (float)m_ConstraintCount);
             else if (cellSize.x + spacing.x <= 0)
                 columns = int.MaxValue;
             else
                 columns = Mathf.Max(1,
                     Mathf.FloorToInt((width - padding.horizontal + spacing.x + 0.001f) / (cellSize.x + spacing.x)));
-            columns = Mathf.Max(1, columns);
 
             for (int i = 0; i < count; i++)
             {

@@ -7,7 +7,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         [SerializeField] private Sprite m_Sprite;
-        private Sprite m_OverrideSprite;
         [SerializeField] private float m_FillAmount = 1.0f;
 
         public Sprite sprite
@@ -20,15 +19,10 @@ namespace UnityEngine.UI
             }
         }
 
-        /// <summary>The sprite shown: the override when one is set, else sprite.</summary>
+        /// <summary>The sprite shown: sprite, since nothing sets an override here.</summary>
         public Sprite overrideSprite
         {
-            get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; }
-            set
-            {
-                m_OverrideSprite = value;
-                SetAllDirty();
-            }
+            get { return m_Sprite; }
         }
 
         /// <summary>Clamped to 0..1.</summary>

@@ -6,8 +6,9 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     /// <summary>
-    /// A drag moves the content with the pointer (no rubber band, no inertia) and raises onValueChanged at once;
-    /// once the drag is over, LateUpdate snaps the content back inside the view and raises onValueChanged again.
+    /// A drag moves the content with the pointer on both axes (no rubber band, no inertia) and raises
+    /// onValueChanged at once; once the drag is over, LateUpdate snaps the content back inside the view and raises
+    /// onValueChanged again. The view is this object's own rect (no viewport is set).
     /// </summary>
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
@@ -17,9 +18,6 @@ namespace UnityEngine.UI
         }
 
         [SerializeField] private RectTransform m_Content;
-        [SerializeField] private bool m_Horizontal = true;
-        [SerializeField] private bool m_Vertical = true;
-        [SerializeField] private RectTransform m_Viewport;
         [SerializeField] private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 
         private Vector2 m_PointerStartLocalCursor;
@@ -32,34 +30,14 @@ namespace UnityEngine.UI
             set { m_Content = value; }
         }
 
-        public bool horizontal
-        {
-            get { return m_Horizontal; }
-            set { m_Horizontal = value; }
-        }
-
-        public bool vertical
-        {
-            get { return m_Vertical; }
-            set { m_Vertical = value; }
-        }
-
-        /// <summary>The visible area; this object's own rect when not set.</summary>
-        public RectTransform viewport
-        {
-            get { return m_Viewport; }
-            set { m_Viewport = value; }
-        }
-
         public ScrollRectEvent onValueChanged
         {
             get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
         }
 
         private RectTransform viewRect
         {
-            get { return m_Viewport != null ? m_Viewport : (RectTransform)transform; }
+            get { return (RectTransform)transform; }
         }
 
         /// <summary>
@@ -118,7 +96,7 @@ namespace UnityEngine.UI
             m_Dragging = true;
         }
 
-        /// <summary>The content follows the pointer on the enabled axes.</summary>
+        /// <summary>The content follows the pointer.</summary>
         public virtual void OnDrag(PointerEventData eventData)
         {
             if (!m_Dragging || !IsActive()) return;
@@ -134,8 +112,6 @@ namespace UnityEngine.UI
 
         private void SetContentAnchoredPosition(Vector2 position)
         {
-            if (!m_Horizontal) position.x = m_Content.anchoredPosition.x;
-            if (!m_Vertical) position.y = m_Content.anchoredPosition.y;
             if (position == m_Content.anchoredPosition) return;
             m_Content.anchoredPosition = position;
             m_OnValueChanged.Invoke(normalizedPosition);

@@ -28,11 +28,7 @@ namespace UnityEngine.UI
         public Font font
         {
             get { return m_Font; }
-            set
-            {
-                m_Font = value;
-                SetAllDirty();
-            }
+            set { m_Font = value; }
         }
 
         public int fontSize

@@ -13,11 +13,6 @@ namespace UnityEngine.UI
             get { return m_Vertices.Count; }
         }
 
-        public int currentIndexCount
-        {
-            get { return m_Indices.Count; }
-        }
-
         /// <summary>Host-facing: the triangle list, three vertex indices a triangle.</summary>
         public IReadOnlyList<int> triangles
         {
