@@ -38,7 +38,7 @@ public class Game11Tests
         throw new KeyNotFoundException("no tile " + term);
     }
 
-    private static void TapAll(params int[] terms)
+    internal static void TapAll(params int[] terms)
     {
         foreach (int term in terms) Tap(term);
     }

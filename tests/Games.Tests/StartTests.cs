@@ -1,5 +1,7 @@
+using System.Linq;
 using com.rensavel.wlzgchild;
 using Player;
+using UnityEngine.UI;
 using Xunit;
 
 public class StartTests
@@ -16,7 +18,7 @@ public class StartTests
         string panel = Commands.Show(Panel);
         Assert.Contains("CountdownTimer", panel);
         Assert.DoesNotContain("GameTimer", panel);
-        Assert.Equal("30", Play.Get<UnityEngine.UI.Text>(Panel + "/TargetScore/Value").text);
+        Assert.Equal("30", Play.Get<Text>(Panel + "/TargetScore/Value").text);
     }
 
     [Fact]
@@ -66,5 +68,27 @@ public class StartTests
         Play.Run("focus off");
 
         Assert.True(EternalGameObject.runInBackground);
+    }
+
+    [Fact]
+    public void TopPanelLightsEachTrophyInItsColourPlaysHelpAndSendsTheMenuToTheHost()
+    {
+        Play.Start("11+1");
+        Play.Run("wait 3", "tap " + Panel + "/BtnSound/Open");
+        Assert.Contains("Close", Commands.Show(Panel + "/BtnSound"));
+        Play.Run("wait 1.1");
+        Assert.Contains("Open", Commands.Show(Panel + "/BtnSound"));
+
+        Game11Tests.TapAll(1, 2, 3, 4);
+        Play.Run("wait 1");                                              // the globe lights, then the right action
+
+        Assert.Equal(1f, Play.Get<Image>(Panel + "/ProgressBar/Bar").fillAmount);
+        var colours = new[] { 1, 2, 3 }.Select(i => Play.Get<Image>(Panel + "/ProgressBar/Trophy" + i + "/Light").color).ToArray();
+        Assert.Equal(3, colours.Distinct().Count());
+        Assert.Equal("SmallTophy", Play.Get<Image>(Panel + "/ProgressBar/Trophy3/Icon").sprite.name);
+        Assert.Equal("BigTophy", Play.Get<Image>(Panel + "/ProgressBar/BigTrophy").sprite.name);
+
+        Play.Run("tap " + Panel + "/BtnMenu");
+        Assert.Equal(1, WlzgTool.BackPresses);
     }
 }
