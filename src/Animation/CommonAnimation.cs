@@ -22,6 +22,11 @@ public class CommonAnimation : MonoBehaviour
     public bool isAutoPlay;
 
     /// <summary>
+    /// Hides the object when the play ends, so that the next activation plays again.
+    /// </summary>
+    public bool isDisappear;
+
+    /// <summary>
     /// Points are local positions unless this is set, then world positions.
     /// </summary>
     public bool isWorldPoint;
@@ -128,6 +133,10 @@ public class CommonAnimation : MonoBehaviour
         if (alphaEnd && alphaEndAction != null)
         {
             alphaEndAction();
+        }
+        if (allEnd && isDisappear)
+        {
+            gameObject.SetActive(false);
         }
         if (allEnd && lastEndAction != null)
         {

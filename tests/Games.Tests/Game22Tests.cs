@@ -27,6 +27,18 @@ public class Game22Tests
         return Play.Get<Transform>(Game + "/Map/Grid/" + cell + "/main/" + part).gameObject.activeSelf;
     }
 
+    /// <summary>Whether the screen flashes red within the next two seconds.</summary>
+    private static bool FlashesRed()
+    {
+        for (int i = 0; i < 40; i++)
+        {
+            Play.Run("wait 0.05");
+            var light = Play.Get<Image>("Canvas/SingleGameRootNode/LightScreen");
+            if (light.gameObject.activeSelf && light.color == Color.red) return true;
+        }
+        return false;
+    }
+
     [Fact]
     public void Level1RebuildsAfterABombAndSettlesTwoCleanPathsWithAShake()
     {
@@ -42,19 +54,13 @@ public class Game22Tests
         Assert.True(Shows(0, "target"));
 
         Draw(0, 1, 2, 5, 8, 7, 6);
-        bool flashed = false;
-        for (int i = 0; i < 40 && !flashed; i++)
-        {
-            Play.Run("wait 0.05");
-            var light = Play.Get<Image>("Canvas/SingleGameRootNode/LightScreen");
-            flashed = light.gameObject.activeSelf && light.color == Color.red;
-        }
-        Assert.True(flashed);
+        Assert.True(FlashesRed());
         Assert.Equal("10", Play.Get<Text>(Top + "/Score/Value").text);
         Play.Run("wait 4.5");
 
         Draw(0, 3, 4, 5, 2);                      // round 2 goes round the bomb at 1
         Assert.Null(Play.LastSettle());
+        Assert.True(FlashesRed());                // each clean path shakes the screen, not only the first
         Play.Run("wait 3");
 
         var settle = Play.LastSettle();

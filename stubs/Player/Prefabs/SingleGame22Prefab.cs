@@ -72,7 +72,7 @@ namespace Player
             item.line2 = Line(go, "line2");
             item.line3 = Line(go, "line3");
             var shank = Animation(Hidden(Image("shank", go, "Game22Shank").gameObject));
-            shank.isAutoPlay = shank.alpha = true;
+            shank.isAutoPlay = shank.isDisappear = shank.alpha = true;
             shank.alphaTime = 0.2f;
             shank.alphaList = new List<float> { 1, 0 };
             item.shankCA = shank;
