@@ -14,7 +14,7 @@ public class InputUtils
     }
 
     /// <summary>
-    /// 返回键：关闭最后打开的可返回节点，没有时通知宿主返回
+    /// 返回键：最上方的节点可被返回键关闭时关闭它，否则通知宿主返回
     /// </summary>
     public static void GetTouchEscape()
     {

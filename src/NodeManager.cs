@@ -94,17 +94,17 @@ public class NodeManager
     }
 
     /// <summary>
-    /// 返回键：关闭最后打开的可返回节点，没有时返回false
+    /// 返回键：只作用于最上方的节点，它可被返回键关闭时关闭它，否则(或没有节点时)返回false
     /// </summary>
     public static bool CloseBackNode()
     {
         RemoveDestroyedNodes();
-        if (backNodes.Count == 0)
+        if (openNodes.Count == 0 || !backNodes.Contains(openNodes[openNodes.Count - 1]))
         {
             return false;
         }
 
-        backNodes[backNodes.Count - 1].Close();
+        openNodes[openNodes.Count - 1].Close();
         return true;
     }
 

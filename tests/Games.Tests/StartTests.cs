@@ -34,6 +34,11 @@ public class StartTests
         string panel = Commands.Show(Panel);
         Assert.Contains("GameTimer", panel);
         Assert.DoesNotContain("CountdownTimer", panel);
+
+        Play.Run("key escape");                                          // the game on top tells the host
+        Assert.Equal(1, WlzgTool.BackPresses);
+        Play.Run("send EternalGameObject CloseGameNode");
+        Assert.Equal(2, Commands.Find("Canvas/GameLevelSelectNode/LevelGroup").transform.childCount);
     }
 
     [Fact]
