@@ -3,11 +3,11 @@ using LitJson;
 public class MiscUtils
 {
     /// <summary>
-    /// 在表数据中查找字段 key 的值等于 value 的那一行（按字符串比较，数字和字符串都可以），找不到返回 null。
+    /// 在表数据中查找字段 key 的值等于 value 的那一行（按字符串比较，数字和字符串都可以），找不到(或没有表)返回 null。
     /// </summary>
     public static JsonData MathJsonByIndex(JsonData rows, string value, string key)
     {
-        for (int i = 0; i < rows.Count; i++)
+        for (int i = 0; rows != null && i < rows.Count; i++)
         {
             JsonData row = rows[i];
             if (row.ContainsKey(key) && row[key] != null && row[key].ToString() == value)
@@ -19,11 +19,11 @@ public class MiscUtils
     }
 
     /// <summary>
-    /// 在表数据中查找第 index 个字段的值等于 value 的那一行（按字符串比较），找不到返回 null，isLog 时记录错误。
+    /// 在表数据中查找第 index 个字段的值等于 value 的那一行（按字符串比较），找不到(或没有表)返回 null，isLog 时记录错误。
     /// </summary>
     public static JsonData MathJsonByIndex(JsonData rows, string value, int index = 0, bool isLog = true)
     {
-        for (int i = 0; i < rows.Count; i++)
+        for (int i = 0; rows != null && i < rows.Count; i++)
         {
             JsonData row = rows[i];
             if (index < row.Count && row[index] != null && row[index].ToString() == value)

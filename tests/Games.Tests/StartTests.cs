@@ -51,6 +51,17 @@ public class StartTests
     }
 
     [Fact]
+    public void GameWithoutTablesShowsTheLoadFailureTipAndClosesItsRoot()
+    {
+        Play.Start("3+1");
+        Play.Run("wait 0.5");
+
+        string canvas = Commands.Show("Canvas");
+        Assert.Contains("资源丢失，游戏加载失败！", canvas);
+        Assert.DoesNotContain("SingleGameRootNode", canvas);
+    }
+
+    [Fact]
     public void BackKeyClosesTheLevelSelectThenTellsTheHost()
     {
         Play.Start("");
