@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 /// <summary>
 /// Game 11 舒尔特表: the terms of an arithmetic sequence lie in the grid at random; the child taps them in order.
 /// Level 1: FailSwitch 0, rounds 1..4 (2×2) and 3,5..19 (3×3). Level 2: FailSwitch 1, 60 s countdown,
-/// 3 wrong taps allowed, rounds 5,10..20, 2,5..11 and 1,5..33.
+/// no wrong-tap limit, rounds 5,10..20, 2,5..11 and 1,5..33.
 /// </summary>
 public class Game11Tests
 {
@@ -49,10 +49,11 @@ public class Game11Tests
         Play.Start("11+1");
         Play.Run("wait 1");
         Tap(2);                                   // before 1: wrong
+        Tap(2);                                   // its wrong mark still shows: ignored
         Play.Run("wait 1.1");                     // its wrong mark has gone
         TapAll(1, 2, 3, 4);                       // the globe lights, the round ends
         Play.Run("wait 2.5");
-        Assert.Equal("10", Play.Get<UnityEngine.UI.Text>(Top + "/Score/Value").text);
+        Assert.Equal("10", Play.Get<UnityEngine.UI.Text>(Top + "/Score/Value").text); // 0 - 2 clamped at 0, then +10
         Assert.Equal(9, Terms().Count);
 
         TapAll(3, 5, 7, 9, 11);
@@ -85,39 +86,21 @@ public class Game11Tests
     }
 
     [Fact]
-    public void OutOfOrderTapIsWrongAndTheNextRightTapStillCounts()
+    public void WrongTapsInTheCountdownLevelPlayOnAndTimeUpSettles()
     {
         Play.Start("11+2");
         Play.Run("wait 1");
-        TapAll(5, 15);                            // 10 skipped
-        Assert.Equal("1/3", Play.Get<UnityEngine.UI.Text>(Top + "/WrongCount/Value").text);
-        Tap(15);                                  // its wrong mark still shows: ignored
-        Assert.Equal("1/3", Play.Get<UnityEngine.UI.Text>(Top + "/WrongCount/Value").text);
-        Tap(10);
-        Assert.Contains("Right", Commands.Show(Grid));
-        Play.Run("wait 1");
-        TapAll(15, 20);
-        Play.Run("wait 2.5");
-        Assert.Equal(new[] { 2, 5, 8, 11 }, Terms().OrderBy(n => n));
-        Assert.Equal("10", Play.Get<UnityEngine.UI.Text>(Top + "/Score/Value").text); // 10 - 2 clamped at 0, then +10
-    }
-
-    [Fact]
-    public void WrongTapsPastTheLimitPlayOnAndTimeUpSettles()
-    {
-        Play.Start("11+2");
-        Play.Run("wait 1");
+        Assert.DoesNotContain("WrongCount", Commands.Show(Top));
         TapAll(5, 10, 15, 20);
         Play.Run("wait 2.5");
         foreach (int term in new[] { 5, 8, 11, 5 }) { Tap(term); Play.Run("wait 1.1"); }
-        Assert.Equal("4/3", Play.Get<UnityEngine.UI.Text>(Top + "/WrongCount/Value").text);
         Assert.Null(Play.LastSettle());
 
         Play.Run("wait 60");
         var settle = Play.LastSettle();
         Assert.Equal(1, (int)settle["rightcount"]);
         Assert.Equal(4, (int)settle["wrongcount"]);
-        Assert.Equal(1, (int)settle["starcount"]); // score 10 - 8, no time or wrong-count bonus left
+        Assert.Equal(1, (int)settle["starcount"]); // score 10 - 8, no time left to add
     }
 
     [Fact]

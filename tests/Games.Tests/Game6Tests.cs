@@ -7,8 +7,8 @@ using Xunit;
 /// <summary>
 /// Game 6 积少成多: a target number and a grid of number tiles; the child taps tiles whose sum is the target.
 /// Level 1: teaching. Level 2: FailSwitch 0, rounds 2 (two parts, 3 decoys, rebuilt after a wrong sum) and
-/// 3 (three parts, 4 decoys), two right sums each. Level 3: FailSwitch 1, 60 s countdown, 3 wrong sums
-/// allowed, target score 50, round 4 (three parts, 5 decoys, kept after a wrong sum), ten right sums.
+/// 3 (three parts, 4 decoys), two right sums each. Level 3: FailSwitch 1, 60 s countdown, no wrong-sum
+/// limit, target score 50, round 4 (three parts, 5 decoys, kept after a wrong sum), ten right sums.
 /// </summary>
 public class Game6Tests
 {
@@ -126,7 +126,7 @@ public class Game6Tests
         int target = Node.currentTargetNum;
         var tapped = TapOver();
         Assert.Equal(1, Node.gameModel.allWrongCount);  // at the tap that went over
-        Assert.Equal("1/3", Play.Get<Text>(Top + "/WrongCount/Value").text);
+        Assert.DoesNotContain("WrongCount", Commands.Show(Top));
         Play.Run("wait 1");
         Assert.Equal(target, Node.currentTargetNum);      // kept: the tapped tiles come back
         Assert.All(tapped, tile => Assert.True(tile.GetComponent<Button>().interactable));
@@ -156,6 +156,6 @@ public class Game6Tests
 
         var settle = Play.LastSettle();
         Assert.Equal(1, (int)settle["rightcount"]);
-        Assert.Equal(1, (int)settle["starcount"]);    // 10 points and 15 for unused wrong sums
+        Assert.Equal(1, (int)settle["starcount"]);    // 10 points, no bonus left
     }
 }

@@ -90,23 +90,26 @@ public class Game7Tests
     }
 
     [Fact]
-    public void Level3GrowsGroupsOnTheSecondBoardAndTimeUpSettles()
+    public void Level3GrowsGroupsOnTheSecondBoardAndCountsItsStarsByTheTimeTaken()
     {
         Play.Start("7+3");
         Play.Run("wait 1");
-        Assert.Contains("\"20\"", Top("TargetScore"));
-        Assert.Contains("\"0/3\"", Top("WrongCount"));
+        string top = Commands.Show("Canvas/SingleGameRootNode/GameCommonPnl");
+        Assert.Contains("GameTimer", top);
+        Assert.DoesNotContain("CountdownTimer", top);
         foreach (var (index, answer) in Open()) Put(index, answer);
 
         Play.Run("wait 1");
         AssertValidBoard(6, 30);
         Assert.Contains("\"10\"", Top("Score"));
         Play.Run("wait 30");
+        Assert.Null(Play.LastSettle());            // no countdown: only a solved board ends the level
+        foreach (var (index, answer) in Open()) Put(index, answer);
+        Play.Run("wait 1");
 
         var settle = Play.LastSettle();
-        Assert.Equal(1, (int)settle["rightcount"]);
-        Assert.Equal(0, (int)settle["wrongcount"]);
-        Assert.Equal(3, (int)settle["starcount"]);
+        Assert.Equal(2, (int)settle["rightcount"]);
+        Assert.Equal(2, (int)settle["starcount"]);   // over 30 s, under 60 s
     }
 
     [Fact]
