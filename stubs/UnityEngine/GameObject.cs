@@ -80,8 +80,6 @@ namespace UnityEngine
 
         private Component AddComponent(Type componentType)
         {
-            if (componentType == typeof(RectTransform))
-                return transform as RectTransform ?? ReplaceTransform();
             var component = (Component)Activator.CreateInstance(componentType, true);
             component.Attach(this);
             m_Components.Add(component);
@@ -92,17 +90,6 @@ namespace UnityEngine
                 if (activeInHierarchy) mb.AwakeAndEnable();
             }
             return component;
-        }
-
-        private RectTransform ReplaceTransform()
-        {
-            var old = transform;
-            var rt = new RectTransform();
-            rt.Attach(this);
-            rt.TakeOver(old);
-            m_Components[0] = rt;
-            old.m_Destroyed = true;
-            return rt;
         }
 
         public T GetComponent<T>()

@@ -17,19 +17,6 @@ namespace UnityEngine
         {
         }
 
-        /// <summary>A RectTransform replacing this one takes over its place in the hierarchy.</summary>
-        internal void TakeOver(Transform old)
-        {
-            m_LocalRotation = old.m_LocalRotation;
-            m_LocalEuler = old.m_LocalEuler;
-            m_LocalScale = old.m_LocalScale;
-            m_Parent = old.m_Parent;
-            if (m_Parent != null) m_Parent.m_Children[m_Parent.m_Children.IndexOf(old)] = this;
-            localPosition = old.m_LocalPosition;
-            m_Children.AddRange(old.m_Children);
-            foreach (var child in m_Children) child.m_Parent = this;
-        }
-
         #region hierarchy
 
         public Transform parent

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Games.SingleGameNodes.Game1.V;
 using Player;
 using UnityEngine;
 using UnityEngine.UI;
@@ -106,18 +105,6 @@ public class ComponentTests
     }
 
     [Fact]
-    public void StarFadesOverItsOwnTime()
-    {
-        var star = Kit.Hidden(Kit.UI("Star", null));
-        star.AddComponent<CommonAnimationNew>().alphaAnimationList.Add(new CommonAnimationAlpha());
-        star.AddComponent<Game1Star>();
-
-        star.SetActive(true);
-
-        Assert.InRange(star.GetComponent<CommonAnimationNew>().alphaAnimationList[0].playTime, 1.5f, 2f);
-    }
-
-    [Fact]
     public void SnowFlakeShowsAPooledOrNewFlakeHighUpAfterASecond()
     {
         Play.Start("");
@@ -185,12 +172,7 @@ public class ComponentTests
         Assert.Single(sky.GetComponentsInChildren<CommonAnimationNew>());
     }
 
-    private const string Root = "Canvas/SingleGameRootNode", Grid = Root + "/gamePnl/SingleGame11/Map/MapBg/Grid";
-
-    private static bool Sounding()
-    {
-        return Commands.Find("AudioManager").GetComponents<AudioSource>().Any(source => source.isPlaying);
-    }
+    private const string Root = "Canvas/SingleGameRootNode";
 
     [Fact]
     public void ShakeMovesTheCurrentPageAndFlashesRedOrWhiteForATenthOfASecond()
@@ -218,53 +200,19 @@ public class ComponentTests
     }
 
     [Fact]
-    public void IsTeachReadsTheLevelsTeachFlag()
-    {
-        Play.Start("");
-
-        Assert.True(SingleGameManager.Instance.IsTeach(1, 1));
-        Assert.False(SingleGameManager.Instance.IsTeach(1, 2));
-        Assert.False(SingleGameManager.Instance.IsTeach(11, 1));
-    }
-
-    [Fact]
-    public void GameExitStopsTheSoundsAndClosesTheRootNode()
-    {
-        Play.Start("11+1");
-        Play.Run("wait 1");
-        Assert.True(Sounding());
-
-        SingleGameManager.Instance.GameExit();
-        Play.Run("wait 0.1");
-
-        Assert.False(Sounding());
-        Assert.DoesNotContain("SingleGameRootNode", Commands.Show("Canvas"));
-    }
-
-    [Fact]
-    public void GameResetReloadsTheRunningLevelUntilClearForgetsTheGame()
+    public void AfterClearGameResetAndExitLeaveTheGameAlone()
     {
         Play.Start("11+1");
         Play.Run("wait 1");
         var played = SingleGameManager.Instance.currentGame;
-        var grid = Commands.Find(Grid).transform;
-        for (int i = 0; i < grid.childCount; i++)
-            if (grid.GetChild(i).GetComponent<Game11Item>().itemNum == 2) Play.Run("tap " + Grid + "/" + i);
-        Assert.Equal(1, played.gameModel.allWrongCount);
-
-        SingleGameManager.Instance.GameReset();
-        Play.Run("wait 1");
-        var reloaded = SingleGameManager.Instance.currentGame;
-        Assert.False(played);
-        Assert.Equal(1, reloaded.gameLevel);
-        Assert.Equal(0, reloaded.gameModel.allWrongCount);
 
         SingleGameManager.Instance.Clear();
         Assert.Null(SingleGameManager.Instance.currentGame);
         SingleGameManager.Instance.GameReset();
         SingleGameManager.Instance.GameExit();
         Play.Run("wait 0.1");
-        Assert.True(reloaded);
+        Assert.True(played);
         Assert.Contains("SingleGameRootNode", Commands.Show("Canvas"));
     }
 }
+

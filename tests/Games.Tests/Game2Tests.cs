@@ -126,7 +126,6 @@ public class Game2Tests
     public void AnExchangeMovesOneTargetEachWayAndTheTwinIsFoundInItsNewGroup()
     {
         Play.Start("2+2");
-        UnityEngine.Random.InitState(2);
         Play.Run("wait 1");
         var left = Models("LeftGroup");
         var right = Models("RightGroup");

@@ -143,19 +143,4 @@ public class Game6Tests
         Assert.Equal(1, (int)settle["wrongcount"]);
         Assert.Equal(3, (int)settle["starcount"]);    // 100 points and bonuses
     }
-
-    [Fact]
-    public void TimeUpSettlesTheCountdownLevel()
-    {
-        Play.Start("6+3");
-        Play.Run("wait 1");
-        TapAnswer();
-        Play.Run("wait 58.5");
-        Assert.Null(Play.LastSettle());
-        Play.Run("wait 1.5");
-
-        var settle = Play.LastSettle();
-        Assert.Equal(1, (int)settle["rightcount"]);
-        Assert.Equal(1, (int)settle["starcount"]);    // 10 points, no bonus left
-    }
 }

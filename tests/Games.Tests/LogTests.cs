@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -8,12 +9,13 @@ public class LogTests
     public void LogMessagesGoToTheFileExceptTheFilteredNetworkNoise()
     {
         Play.Start("");
+        string run = "log-test " + Guid.NewGuid();           // only this run writes it: the file is appended to
 
-        LogUtils.Log("log-test message");
-        LogUtils.Log("log-test Request timeout");
+        LogUtils.Log(run + " message");
+        LogUtils.Log(run + " Request timeout");
 
         string log = File.ReadAllText(Path.Combine(Application.persistentDataPath, "log.txt"));
-        Assert.Contains("log-test message", log);
-        Assert.DoesNotContain("log-test Request timeout", log);
+        Assert.Contains(run + " message", log);
+        Assert.DoesNotContain(run + " Request timeout", log);
     }
 }

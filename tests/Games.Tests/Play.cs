@@ -8,6 +8,7 @@ public static class Play
 {
     public static void Start(string targetGameInfo)
     {
+        Random.InitState(1);                       // the same draws every run: each test takes one path
         MainScene.Boot(targetGameInfo);
     }
 

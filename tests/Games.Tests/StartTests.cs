@@ -8,6 +8,11 @@ public class StartTests
 {
     private const string Panel = "Canvas/SingleGameRootNode/GameCommonPnl";
 
+    private static bool Sounding()
+    {
+        return Commands.Find("AudioManager").GetComponents<UnityEngine.AudioSource>().Any(source => source.isPlaying);
+    }
+
     [Fact]
     public void HostStartOpensThatLevelWithTheTopPanelOfItsSetting()
     {
@@ -75,10 +80,14 @@ public class StartTests
     }
 
     [Fact]
-    public void HostClosesTheRunningGameAndFocusIsPassedOn()
+    public void HostClosesTheRunningGameAndItsSoundsAndFocusIsPassedOn()
     {
         Play.Start("11+1");
-        Play.Run("wait 1", "send EternalGameObject CloseGameNode");
+        Play.Run("wait 1");
+        Assert.True(Sounding());                                         // the game's music from its audio table
+
+        Play.Run("send EternalGameObject CloseGameNode", "wait 0.1");
+        Assert.False(Sounding());
         Assert.DoesNotContain("SingleGameRootNode", Commands.Show("Canvas"));
 
         Play.Run("focus off");

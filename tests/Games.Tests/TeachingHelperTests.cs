@@ -19,15 +19,6 @@ public class TeachingHelperTests
         return go.GetComponent<T>();
     }
 
-    private static CommonAnimation Scale(GameObject go, float time, params Vector3[] scales)
-    {
-        var anim = go.AddComponent<CommonAnimation>();
-        anim.scale = true;
-        anim.scaleList = new List<Vector3>(scales);
-        anim.scaleTime = time;
-        return anim;
-    }
-
     [Fact]
     public void FingerGesturesRunTheirCountOrForeverThenCallBack()
     {

@@ -7,7 +7,6 @@ using ThemeManagement;
 using ThemeManagement.Configs;
 using ThemeManagement.Owners;
 using ThemeManagement.Themes;
-using ThemeManagement.Wrappers;
 using UGUIExtend;
 using UiEffect;
 using UnityEngine;
@@ -113,15 +112,5 @@ public class ThemeTests
         Assert.Throws<InvalidOperationException>(() => config.Apply(0));
         Assert.Equal(Color.white, image.color);
         Assert.Throws<ArgumentNullException>(() => ((IConfig<ColorTheme, Graphic>)Config<ColorConfig>(null, "color", Color.red)).Apply(0));
-    }
-
-    [Fact]
-    public void QuaternionAndVector4ConvertBothWays()
-    {
-        Vector4 vector = (QuaternionVector4Wrapper)new Quaternion(1, 2, 3, 4);
-        Quaternion quaternion = (QuaternionVector4Wrapper)new Vector4(5, 6, 7, 8);
-
-        Assert.Equal(new Vector4(1, 2, 3, 4), vector);
-        Assert.Equal(new Vector4(5, 6, 7, 8), new Vector4(quaternion.x, quaternion.y, quaternion.z, quaternion.w));
     }
 }

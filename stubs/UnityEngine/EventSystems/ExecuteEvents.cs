@@ -21,9 +21,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } =
             (handler, eventData) => handler.OnPointerEnter((PointerEventData)eventData);
 
-        public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } =
-            (handler, eventData) => handler.OnPointerExit((PointerEventData)eventData);
-
         public static EventFunction<IBeginDragHandler> beginDragHandler { get; } =
             (handler, eventData) => handler.OnBeginDrag((PointerEventData)eventData);
 
