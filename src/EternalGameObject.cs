@@ -117,8 +117,8 @@ public class EternalGameObject : MonoBehaviour
         
         
         //颜色Shader
-        LoadShader(imageColorChangeAb, "imagecolorchange");
-        LoadShader(imageColorChangeVAb, "imagecolorchangev");
+        LoadShader(ref imageColorChangeAb, "imagecolorchange");
+        LoadShader(ref imageColorChangeVAb, "imagecolorchangev");
 
         LoadGame();
     }
@@ -127,7 +127,7 @@ public class EternalGameObject : MonoBehaviour
     /// Re-binds the material's shader by name through Shader.Find, so the material uses the shader
     /// found at runtime for that name.
     /// </summary>
-    public void LoadShader(AssetBundle assetBundle,string shaderName)
+    public void LoadShader(ref AssetBundle assetBundle,string shaderName)
     {
         if (!assetBundle)
         {

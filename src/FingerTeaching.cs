@@ -224,6 +224,8 @@ public class FingerTeaching : HotFixBaseInheritMono
 		curFingetType = FINGERTYPE.DRAG;
 		playTime = _playTime;
 		curPlayTime = 0;
+		// As in PlayClick, the old callback is cleared so a zero-count call cannot run a stale one.
+		callBack = null;
 		if (_playTime == 0)
 		{
 			_callback();

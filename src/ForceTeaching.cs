@@ -104,9 +104,11 @@ public class ForceTeaching : HotFixBaseInheritMono
         Close();
         if (callBack != null)
         {
-            callBack();
-            // The callback is cleared so repeated taps fire it once only.
+            // The callback is cleared before it runs, so repeated taps fire it once only and a
+            // callback that shows the next guide keeps that guide's callback.
+            UnityAction _callBack = callBack;
             callBack = null;
+            _callBack();
         }
             
     }

@@ -30,7 +30,7 @@ public class Game11Item : HotFixBaseInheritMono {
    
     void OnClick() {
         if (CheckHotFixMethod()) { InvokeHotFix();return;}
-        if (!map.IsPlay || wrong.activeInHierarchy || wrong.activeInHierarchy) return;
+        if (!map.IsPlay || wrong.activeInHierarchy || right.activeInHierarchy) return;
         // A correct tap must be exactly one common difference above the last correct value. Since
         // NowNum starts at first term minus the difference, the first correct tap is the starting
         // number.

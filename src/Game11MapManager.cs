@@ -21,18 +21,18 @@ public class Game11MapManager : HotFixBaseInheritMono {
     private GameMap gameMap;
     private GameMapModel gmm;
     Vector2 initVector;
-    int nowNum = 0;
+    int? nowNum = null;
     /// <summary>
-    /// A stored 0 means nothing has been tapped yet. If a correct term is itself 0 the getter still
-    /// reports the starting value, so a sequence running through 0 cannot move past it.
+    /// Nothing stored means nothing has been tapped yet; the getter then reports the term before the
+    /// start, so a correct term of 0 is kept like any other.
     /// </summary>
     public int NowNum {
         get {
-            if (nowNum == 0) {
+            if (nowNum == null) {
                 return page.game36DataModel.currentConfig.startingNumber - page.game36DataModel.currentConfig.eequidiffer;
             }
             else {
-                return nowNum;
+                return nowNum.Value;
             }
             
         }
@@ -126,7 +126,7 @@ public class Game11MapManager : HotFixBaseInheritMono {
     /// </summary>
     void SetNum() {
         if (CheckHotFixMethod()) { InvokeHotFix();return;}
-        nowNum = 0;
+        nowNum = null;
         List<int> intNum =new  List<int>();
         for (int i = 0; i < allItems.Count; i++) {
             Game11RoundConfig roundConfig = page.game36DataModel.currentConfig;

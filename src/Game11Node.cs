@@ -92,7 +92,7 @@ public class Game11Node : SingleGameBase {
     }
 
     public override void PlaySound(UnityEngine.Events.UnityAction callBack = null) {
-        if (CheckHotFixMethod()) { InvokeHotFix();return;}
+        if (CheckHotFixMethod()) { InvokeHotFix(callBack);return;}
         // The previous wait is stopped first, so only the latest help playback can call its
         // callback.
         if (currcoroutine != null) {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using LitJson;
 
@@ -29,7 +30,7 @@ public class Game22RoundConfig : GameRoundConfig
     public override void DecodeJsonData(JsonData json, int roundId)
     {
         passId = int.Parse(json.TryGetString("RoundId", "0"));
-        observeTime = float.Parse(json.TryGetString("ObserveTime", "0"));
+        observeTime = float.Parse(json.TryGetString("ObserveTime", "0"), CultureInfo.InvariantCulture);
         bombNum = int.Parse(json.TryGetString("BombNum", "0"));
         mapConfigId = int.Parse(json.TryGetString("MapConfigId", "0"));
         flipCount = int.Parse(json.TryGetString("FlipCount", "0"));

@@ -68,7 +68,7 @@ public class Game6Item : HotFixBaseInheritMono
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(num, SpriteColor);
+            InvokeHotFix(num, SpriteColor, index);
             return;
         }
         this.num = num;

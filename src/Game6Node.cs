@@ -175,14 +175,25 @@ public class Game6Node : SingleGameBase
             }
 
             // Each part is drawn from about 60% of the current average up to the average plus
-            // formCount, e.g. target 12 with 3 parts draws from 2 to 6.
+            // formCount, e.g. target 12 with 3 parts draws from 2 to 6. An earlier part can leave
+            // a rest with no valid split (target 7 with 3 parts after a 3); after 100 failed draws
+            // the split starts over from the whole target.
             var averageNum = targetNum / formCount;
-            int num;
+            int num, draws = 0;
             do
             {
                 num = Random.Range((int) (averageNum * 0.6f), averageNum + formCount);
-            } while (num == 0 || targetNum - num == 0 || formNumGroup.Contains(num) ||
-                     formNumGroup.Contains(targetNum - num) || targetNum - num == num);
+            } while ((num == 0 || targetNum - num == 0 || formNumGroup.Contains(num) ||
+                     formNumGroup.Contains(targetNum - num) || targetNum - num == num) && ++draws < 100);
+
+            if (draws == 100)
+            {
+                // Setting i to -1 makes the loop increment restart the split from the first part.
+                formNumGroup.Clear();
+                targetNum = currentTargetNum;
+                i = -1;
+                continue;
+            }
 
             formNumGroup.Add(num);
             targetNum -= num;
@@ -370,7 +381,7 @@ public class Game6Node : SingleGameBase
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(null);
+            InvokeHotFix(callBack);
             return;
         }
 

@@ -36,9 +36,8 @@ public class Game6SnowFlakeItem : HotFixBaseInheritMono
         var aniConmpent = obj.GetComponent<CommonAnimationNew>();
         var sizeF = Random.Range(0.3f, sizeMax);
         var angle = Random.Range(angleMin, angleMax);
-        // The Color constructor takes 0 to 1 channels, so these values clamp to full white and any
-        // nonzero alpha is fully opaque.
-        obj.GetComponent<Image>().color = new Color(255,255,255, Random.Range(0,100));
+        // White, with an alpha of 0 to 99 on the 0 to 255 byte scale.
+        obj.GetComponent<Image>().color = new Color32(255,255,255, (byte)Random.Range(0,100));
         var pose = Random.Range(poseMin, poseMax);
         obj.transform.localScale = new Vector2(sizeF, sizeF);
         aniConmpent.pointAnimationList[0].playTime = pose;

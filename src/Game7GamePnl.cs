@@ -142,7 +142,6 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
 
             if (randArray == null)
             {
-                resetCount++;
                 // Setting i to -1 makes the loop increment restart the grid from row 0.
                 i = -1;
                 if (resetCount < MAX_RESET_ARRAY_TIMES)
@@ -312,53 +311,53 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
                     switch (row)
                     {
                         case 0:
-                            isSole = GetSoleRow(isDeleteItem , deleteList , row + 1);
+                            isSole = GetSoleRow(ref isDeleteItem , deleteList , row + 1);
 
                             if (!isSole)
                             {
-                                isSole = GetSoleRow(isDeleteItem, deleteList, row + 2);
+                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row + 2);
                             }
                             break;
                         case 1:
-                            isSole = GetSoleRow(isDeleteItem, deleteList, row - 1);
+                            isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 1);
 
                             if (!isSole)
                             {
 
-                                isSole = GetSoleRow(isDeleteItem, deleteList, row + 1);
+                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row + 1);
                             }
 
                             break;
                         case 2:
-                            isSole = GetSoleRow(isDeleteItem, deleteList, row - 1);
+                            isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 1);
 
                             if (!isSole)
                             {
-                                isSole = GetSoleRow(isDeleteItem, deleteList, row - 2);
+                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 2);
                             }
                             break;
                         case 3:
-                            isSole = GetSoleRow(isDeleteItem, deleteList, row + 1);
+                            isSole = GetSoleRow(ref isDeleteItem, deleteList, row + 1);
 
                             if (!isSole)
                             {
-                                isSole = GetSoleRow(isDeleteItem, deleteList, row + 2);
+                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row + 2);
                             }
                             break;
                         case 4:
-                            isSole = GetSoleRow(isDeleteItem, deleteList, row - 1);
+                            isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 1);
 
                             if (!isSole)
                             {
-                                isSole = GetSoleRow(isDeleteItem, deleteList, row + 1);
+                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row + 1);
                             }
                             break;
                         case 5:
-                            isSole = GetSoleRow(isDeleteItem, deleteList, row - 1);
+                            isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 1);
 
                             if (!isSole)
                             {
-                                isSole = GetSoleRow(isDeleteItem, deleteList, row - 2);
+                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 2);
                             }
                             break;
                         default:
@@ -383,7 +382,7 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
                             {
                                 if (columnItems[column][j].itemLvel != 0)
                                 {
-                                    deleteList.Add(isDeleteItem);
+                                    deleteList.Add(items[i]);
                                     columnItems[column][j].itemLvel = ItemLevel.ItemOne;
                                     isDeleteItem.itemLvel = ItemLevel.ItemOne;
                                     isSole = true;
@@ -417,9 +416,10 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
     }
 
     /// <summary>
-    /// Returns true when the given row holds a cell with the same answer whose itemLvel is ItemTwo.
+    /// Returns true when the given row holds a cell with the same answer whose itemLvel is ItemTwo,
+    /// and hands that cell back in isDeleteItem.
     /// </summary>
-    private bool GetSoleRow(Game7Item isDeleteItem, List<Game7Item> deleteList, int row)
+    private bool GetSoleRow(ref Game7Item isDeleteItem, List<Game7Item> deleteList, int row)
     {
         for (int i = 0; i < rowItems[row].Count; i++)
         {

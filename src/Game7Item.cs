@@ -121,6 +121,12 @@ public class Game7Item : HotFixBaseInheritMono
         // digit by accident.
         if (InputUtils.GetTouchCount()==1)
         {
+            // As when a digit is dragged out, a correct digit takes back its count.
+            if (inputNum==answerNum)
+            {
+                page.RightCount--;
+                IsRight = false;
+            }
             AudioManager.Instance.PlayTempSound("GameDelete");
             WrongImg.gameObject.SetActive(false);
             InputNumWithRefresh(0);
@@ -132,7 +138,7 @@ public class Game7Item : HotFixBaseInheritMono
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(go);
+            InvokeHotFix(go, eventData);
             return;
         }
         // An empty cell has no sprite, so there is nothing to drag out.
@@ -152,7 +158,7 @@ public class Game7Item : HotFixBaseInheritMono
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(go);
+            InvokeHotFix(go, eventData);
             return;
         }
         if (HeadImg.sprite == null) return;
@@ -168,7 +174,7 @@ public class Game7Item : HotFixBaseInheritMono
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(go);
+            InvokeHotFix(go, eventData);
             return;
         }
         if (HeadImg.sprite == null) return;
@@ -200,7 +206,7 @@ public class Game7Item : HotFixBaseInheritMono
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(num, row, column, groupIndex);
+            InvokeHotFix(num, row, column, groupIndex, borderColor);
             return;
         }
         lineRightImg.color = borderColor;
@@ -211,8 +217,10 @@ public class Game7Item : HotFixBaseInheritMono
         this.row = row;
         this.column = column;
         this.groupIndex = groupIndex;
-        // Reset before the refresh so inputCount is incremented once for this cell.
+        // Reset before the refresh so inputCount is incremented once for this cell, and the cell
+        // counts once more when it is answered on this board.
         inputNum = 0;
+        IsRight = false;
         isInnate = true;
         itemLvel = ItemLevel.ItemTwo;
         // Drops a selection left from the last board.

@@ -44,7 +44,7 @@ public class GameConfig : HotFixBase
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(gameId, gameLevel);
+            InvokeHotFix(gameId, gameLevel, gameRoundConfig);
             return;
         }
 
@@ -83,7 +83,7 @@ public class GameConfig : HotFixBase
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(gameId);
+            InvokeHotFix(gameId, configType);
             return;
         }
 
@@ -137,7 +137,7 @@ public class GameConfig : HotFixBase
             gameCommonConfig.failSwitch = json.TryGetBoolBy_1_0("FailSwitch");
             // 点击正确翻转卡牌增加分数的配置
             gameCommonConfig.clickRightScoreDic = new Dictionary<int, int>();
-            string clickRightScore = json.TryGetString("ClickRightScore");
+            string clickRightScore = json.TryGetString("ClickRightScore", "0");
             // "type:score|type:score" gives one entry per type; a plain number is stored under key
             // -1 for all types.
             if (clickRightScore.Contains(":"))
@@ -157,7 +157,7 @@ public class GameConfig : HotFixBase
 
             // 点击错误翻转卡牌增加分数的配置
             gameCommonConfig.clickWrongScoreDic = new Dictionary<int, int>();
-            string clickWrongScore = json.TryGetString("ClickWrongScore");
+            string clickWrongScore = json.TryGetString("ClickWrongScore", "0");
             if (clickWrongScore.Contains(":"))
             {
                 string[] assembly = clickWrongScore.Split('|');

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,17 +20,17 @@ public class GameMap : HotFixBase {
             model.id = int.Parse(data[i].TryGetString("Id"));
             model.mapRow = int.Parse(data[i].TryGetString("MapRow"));
             model.mapColumn = int.Parse(data[i].TryGetString("MapColumn"));
-            model.cellSizeWidth = float.Parse(data[i].TryGetString("CellSizeWidth"));
-            model.cellSizeHeight = float.Parse(data[i].TryGetString("CellSizeHeight"));
+            model.cellSizeWidth = float.Parse(data[i].TryGetString("CellSizeWidth"), CultureInfo.InvariantCulture);
+            model.cellSizeHeight = float.Parse(data[i].TryGetString("CellSizeHeight"), CultureInfo.InvariantCulture);
             // The shadow sizes are optional; when absent they stay 0 and scaling keeps them 0.
             if (!string.IsNullOrEmpty(data[i].TryGetString("cellShadowSizeWidth"))) {
-                model.cellShadowSizeWidth = float.Parse(data[i].TryGetString("cellShadowSizeWidth"));
+                model.cellShadowSizeWidth = float.Parse(data[i].TryGetString("cellShadowSizeWidth"), CultureInfo.InvariantCulture);
             }
             if (!string.IsNullOrEmpty(data[i].TryGetString("cellShadowSizeHeight"))) {
-                model.cellShadowSizeHeight = float.Parse(data[i].TryGetString("cellShadowSizeHeight"));
+                model.cellShadowSizeHeight = float.Parse(data[i].TryGetString("cellShadowSizeHeight"), CultureInfo.InvariantCulture);
             }
-            model.cellSpacingWidth = float.Parse(data[i].TryGetString("CellSpacingWidth"));
-            model.cellSpacingHeight = float.Parse(data[i].TryGetString("CellSpacingHeight"));
+            model.cellSpacingWidth = float.Parse(data[i].TryGetString("CellSpacingWidth"), CultureInfo.InvariantCulture);
+            model.cellSpacingHeight = float.Parse(data[i].TryGetString("CellSpacingHeight"), CultureInfo.InvariantCulture);
             model.repairSpace = int.Parse(data[i].TryGetString("RepairSpace"));
             model.screenSpace = int.Parse(data[i].TryGetString("ScreenSpace"));
 
@@ -45,9 +46,9 @@ public class GameMap : HotFixBase {
             width *= scale;
             height *= scale;
             model.mapSize = new Vector2(width, height);
-            // Cell size and spacing are rescaled so the grid matches mapSize, but repairSpace
-            // stays unscaled because it is an int, so the padding used by the grid differs from
-            // the padding inside mapSize whenever scale is not 1.
+            // Cell size, spacing and padding are rescaled so the grid matches mapSize; the padding
+            // is an int, so it is rounded to the nearest unit.
+            model.repairSpace = Mathf.RoundToInt(model.repairSpace * scale);
             model.cellSizeWidth *= scale;
             model.cellSizeHeight *= scale;
             model.cellShadowSizeWidth *= scale;

@@ -106,7 +106,7 @@ public class GameTeachWrongTips : HotFixBaseInheritMono
     public void Show(UnityAction _callBack = null, string _text = null){ //直接传语句的方式
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(_callBack);
+            InvokeHotFix(_callBack, _text);
             return;
         }
         if (!string.IsNullOrEmpty(_contrntID)) { //静态设置提示文本ID，或在外部动态设置文本ID

@@ -53,7 +53,7 @@ public class GameTeachingNode : Node
     {
         if (CheckHotFixStaticMethod())
         {
-            InvokeStaticHotFix(_gameID, _isOverPlayGame);
+            InvokeStaticHotFix(_gameID, _isOverPlayGame, teachingType);
             return;
         }
         gameTeachingNode = NodeManager.OpenFloatNode<GameTeachingNode>("UIResources/Node");
@@ -67,7 +67,7 @@ public class GameTeachingNode : Node
     {
         if (CheckHotFixStaticMethod())
         {
-            InvokeStaticHotFix();
+            InvokeStaticHotFix(isFinishTraching);
             return;
         }
 

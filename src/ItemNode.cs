@@ -67,7 +67,7 @@ public class ItemNode : HotFixBaseInheritMono
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(go);
+            InvokeHotFix(go, eventData);
             return;
         }
         if (!IsCanMove) return;
@@ -107,7 +107,7 @@ public class ItemNode : HotFixBaseInheritMono
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix();
+            InvokeHotFix(eventData);
             return;
         }
         CloneObj.transform.SetParent(Parent);
@@ -119,7 +119,7 @@ public class ItemNode : HotFixBaseInheritMono
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(go);
+            InvokeHotFix(go, eventData);
             return;
         }
         if (eventData.pointerDrag && IsCanMove)
@@ -162,7 +162,7 @@ public class ItemNode : HotFixBaseInheritMono
     {
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(go);
+            InvokeHotFix(go, eventData);
             return;
         }
         ItemNode UsingObj;
@@ -190,6 +190,9 @@ public class ItemNode : HotFixBaseInheritMono
                 DownItem.SetFixImg(false);
             }
         }
+        // Released anywhere else, the last cell passed over loses its highlight too.
+        if (DownItem != null)
+            DownItem.SetFixImg(false);
 
         // The clone is hidden rather than destroyed, so the next drag can reuse it.
         CloneObj.gameObject.SetActive(false);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using LitJson;
 
 /// <summary>
@@ -11,7 +12,8 @@ public static class JsonDataExtension
         {
             return defaultValue;
         }
-        return json[key].ToString();
+        // 小数不随设备地区写成字符串，例如 1.5 总是 "1.5"，表里的小数按 InvariantCulture 读回。
+        return json[key].IsDouble ? ((double) json[key]).ToString(CultureInfo.InvariantCulture) : json[key].ToString();
     }
 
     /// <summary>

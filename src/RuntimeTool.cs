@@ -27,6 +27,8 @@ public class RuntimeTool
             ca.pointEndAction = delegate { UnityEngine.Object.Destroy(ca); };//动画完成自动销毁动画组件
             ca.Play();
         }
+        else
+            UnityEngine.Object.Destroy(ca);
 
         if (isLightScreen)//是否亮屏
         {

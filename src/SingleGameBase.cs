@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using LitJson;
 using ThemeManagement;
 using UnityEngine;
@@ -370,8 +371,8 @@ public abstract class SingleGameBase : HotFixBaseInheritMono {
 
             //isLoop == 0 不循环，isLoop == 1 ，循环
             bool loop = isLoop == "0" ? false : true;
-            float pitchValue = float.Parse(pitch);
-            float playHelpTime = float.Parse(playTime);
+            float pitchValue = float.Parse(pitch, CultureInfo.InvariantCulture);
+            float playHelpTime = float.Parse(playTime, CultureInfo.InvariantCulture);
             return AudioManager.Instance.PlayTempSound(audioName, assetName, loop, pitchValue, playHelpTime);
         }
         else {

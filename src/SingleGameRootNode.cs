@@ -114,7 +114,7 @@ public class SingleGameRootNode : Node
         // parameter order.
         if (CheckHotFixMethod())
         {
-            InvokeHotFix(new object[] { gameId, level, maxlevel });
+            InvokeHotFix(new object[] { gameId, level, maxlevel, gameName });
             return;
         }
 

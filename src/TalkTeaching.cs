@@ -78,10 +78,12 @@ public class TalkTeaching : HotFixBaseInheritMono
             return;
         }
         IsShow(false);
-		// Cleared after running so a later click does not run the callback again.
+		// Cleared before running so a later click does not run the callback again, while a
+		// callback that shows the next step keeps that step's callback.
 		if (callBack != null) {
-			callBack();
+			UnityAction _callBack = callBack;
 			callBack = null;
+			_callBack();
 		}
 	}
 }

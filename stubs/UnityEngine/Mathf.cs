@@ -75,6 +75,11 @@ namespace UnityEngine
             return (int)Math.Floor(f);
         }
 
+        public static int RoundToInt(float f)
+        {
+            return (int)Math.Round(f);
+        }
+
         public static float Clamp(float value, float min, float max)
         {
             if (value < min)

@@ -72,6 +72,21 @@ public class Game11Tests
     }
 
     [Fact]
+    public void ASequenceThroughZeroIsTappedPastIt()
+    {
+        Play.StartEdited("11+1", ("Game/SingleGame/SingleGame11/Game11_1PassConfig.json",
+            "\"StartingNumber\": 1, \"Eequidiffer\": 1", "\"StartingNumber\": -1, \"Eequidiffer\": 1"));
+        Play.Run("wait 1");
+        Assert.Equal(new[] { -1, 0, 1, 2 }, Terms().OrderBy(n => n));
+
+        TapAll(-1, 0, 1, 2);
+        Play.Run("wait 2.5");
+
+        Assert.Equal("10", Play.Get<UnityEngine.UI.Text>(Top + "/Score/Value").text);
+        Assert.Equal(9, Terms().Count);
+    }
+
+    [Fact]
     public void EachGridHoldsEveryTermOnceAsItsMapSizeAsks()
     {
         Play.Start("11+2");

@@ -1,3 +1,5 @@
+using System.Globalization;
+using Player;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -68,6 +70,26 @@ public class Game22Tests
         Assert.Equal(2, (int)settle["rightcount"]);
         Assert.Equal(0, (int)settle["wrongcount"]);
         Assert.Equal(3, (int)settle["starcount"]);
+    }
+
+    [Fact]
+    public void AFractionalObserveTimeIsReadAlikeWhereTheCommaIsTheDecimalMark()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Play.StartEdited("22+1", ("Game/SingleGame/SingleGame22/Game22_1PassConfig.json",
+                "\"RoundId\": 1, \"ObserveTime\": 2,", "\"RoundId\": 1, \"ObserveTime\": \"1.5\","));
+            Play.Run("wait 1.5");
+            Assert.Contains("bomb", Commands.Show(Game + "/Map/Grid"));
+            Play.Run("wait 1.5");                 // 1.5 s, not 15 s
+            Assert.DoesNotContain("bomb", Commands.Show(Game + "/Map/Grid"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

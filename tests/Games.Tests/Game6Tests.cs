@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Player;
 using UnityEngine.UI;
 using Xunit;
@@ -142,5 +143,25 @@ public class Game6Tests
         Assert.Equal(10, (int)settle["rightcount"]);
         Assert.Equal(1, (int)settle["wrongcount"]);
         Assert.Equal(3, (int)settle["starcount"]);    // 100 points and bonuses
+    }
+
+    [Fact]
+    public void TheLowestTargetOfThreePartsIsSplitEveryTime()
+    {
+        Play.StartEdited("6+3", ("Game/SingleGame/SingleGame6/Game6_1PassConfig.json",
+            "\"TargetMin\": 10, \"TargetMax\": 20, \"FormTargetCount\": 3, \"InterfereCount\": 5",
+            "\"TargetMin\": 6, \"TargetMax\": 6, \"FormTargetCount\": 3, \"InterfereCount\": 2"));
+        var play = Task.Run(() =>                 // a split that can never end freezes the game
+        {
+            Play.Run("wait 1");
+            for (int i = 0; i < 10; i++)
+            {
+                TapAnswer();                      // 1, 2 and 3, whatever part was drawn first
+                Play.Run("wait 1.5");
+            }
+        });
+
+        Assert.True(play.Wait(System.TimeSpan.FromSeconds(30)));
+        Assert.Equal(10, (int)Play.LastSettle()["rightcount"]);
     }
 }

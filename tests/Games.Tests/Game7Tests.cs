@@ -71,7 +71,8 @@ public class Game7Tests
         Assert.All(Cells(), c => Assert.Equal(c.row / 2 * 2 + c.column / 2, c.groupIndex));
         Assert.Contains("Num4", Commands.Show(Game + "numsTf"));
         Assert.DoesNotContain("Num5", Commands.Show(Game + "numsTf"));
-        foreach (var (index, answer) in Open()) Put(index, answer);
+        var first = Open();
+        foreach (var (index, answer) in first) Put(index, answer);
         Assert.Contains("\"10\"", Top("Score"));
         Assert.Null(Play.LastSettle());
 
@@ -79,7 +80,9 @@ public class Game7Tests
         Assert.Equal(16, Cells().Count);
         Assert.All(Cells(), c => Assert.Equal(c.inputNum > 0, c.HeadImg.gameObject.activeSelf));
         Assert.All(Cells(), c => Assert.Equal("SeleteAdd", c.FixedImg.sprite.name));
-        foreach (var (index, answer) in Open()) Put(index, answer);
+        var second = Open();
+        foreach (var (index, answer) in second) Put(index, answer);
+        Assert.Equal(first.Count + second.Count, Play.Get<Game7Node>(Game).RightCount);   // cells right on the first board count again
         Play.Run("wait 1");
 
         var settle = Play.LastSettle();
@@ -169,5 +172,10 @@ public class Game7Tests
         Assert.Equal(0, Cells()[index].inputNum);
         Assert.Equal(0, node.RightCount);
         Assert.DoesNotContain("HeadImg", Commands.Show($"{Board}/{index}"));
+
+        Put(index, answer);                       // the delete badge takes it back as dragging out does
+        Play.Run($"tap {Board}/{index}/HeadImg", $"tap {Board}/{index}/WrongImg");
+        Assert.Equal(0, Cells()[index].inputNum);
+        Assert.Equal(0, node.RightCount);
     }
 }

@@ -1,7 +1,9 @@
+using System.IO;
 using com.rensavel.wlzgchild;
 using LitJson;
 using Player;
 using UnityEngine;
+using Xunit;
 
 /// <summary>Drives the player as a user does: start with the host's argument, typed commands, the host's reports.</summary>
 public static class Play
@@ -10,6 +12,29 @@ public static class Play
     {
         Random.InitState(1);                       // the same draws every run: each test takes one path
         MainScene.Boot(targetGameInfo);
+    }
+
+    /// <summary>
+    /// Starts as Start does, on a copy of the tables in which each edit replaces a text of one table (a path under
+    /// StreamingAssets). The host's game loads 0.3 s after the start, from the copy.
+    /// </summary>
+    public static void StartEdited(string targetGameInfo, params (string table, string from, string to)[] edits)
+    {
+        Start(targetGameInfo);
+        string tables = Application.streamingAssetsPath, copy = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString());
+        foreach (string file in Directory.GetFiles(tables, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(copy, Path.GetRelativePath(tables, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target);
+        }
+        foreach (var (table, from, to) in edits)
+        {
+            string path = Path.Combine(copy, table), text = File.ReadAllText(path);
+            Assert.Contains(from, text);
+            File.WriteAllText(path, text.Replace(from, to));
+        }
+        Application.streamingAssetsPath = copy;
     }
 
     public static void Run(params string[] commands)

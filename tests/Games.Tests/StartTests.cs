@@ -56,6 +56,21 @@ public class StartTests
     }
 
     [Fact]
+    public void LevelWithoutAWrongTapScoreLoadsAndTakesNothingForAWrongTap()
+    {
+        Play.StartEdited("11+1", ("Game/SingleGame/SingleGame11/Game11_1Config.json",
+            "\"ClickRightScore\": 10, \"ClickWrongScore\": 2},", "\"ClickRightScore\": 10},"));
+        Play.Run("wait 1");
+        Assert.DoesNotContain("数据加载异常！", Commands.Show("Canvas"));
+
+        Game11Tests.TapAll(1, 2, 3, 4);
+        Play.Run("wait 2.5");
+        Game11Tests.TapAll(19);                                          // 3 comes first
+
+        Assert.Equal("10", Play.Get<Text>(Panel + "/Score/Value").text);
+    }
+
+    [Fact]
     public void GameWithoutTablesShowsTheLoadFailureTipAndClosesItsRoot()
     {
         Play.Start("3+1");

@@ -100,6 +100,10 @@ public class TeachingHelperTests
         Play.Run("tap Canvas/ForceTeaching/Option");
         Assert.Equal(1, calls);
         Assert.DoesNotContain("ForceTeaching", Commands.Show("Canvas"));
+
+        force.ShowOption(target, () => force.ShowOption(target, () => calls++));   // a guide that shows the next
+        Play.Run("tap Canvas/ForceTeaching/Option", "tap Canvas/ForceTeaching/Option");
+        Assert.Equal(2, calls);
     }
 
     private static Transform Mask(GameObject root, string name, float pivotX, float pivotY, float y)
@@ -156,6 +160,10 @@ public class TeachingHelperTests
         Play.Run("tap Canvas/TalkTeaching");
         Assert.Equal(1, calls);
         Assert.DoesNotContain("TalkTeaching", Commands.Show("Canvas"));
+
+        talk.ShowTalk("3", false, () => talk.ShowTalk("4", false, () => calls++));   // a step that shows the next
+        Play.Run("tap Canvas/TalkTeaching", "tap Canvas/TalkTeaching");
+        Assert.Equal(2, calls);
     }
 
     [Fact]
