@@ -146,7 +146,7 @@ public class Game6Tests
     }
 
     [Fact]
-    public void TheLowestTargetOfThreePartsIsSplitEveryTime()
+    public async Task TheLowestTargetOfThreePartsIsSplitEveryTime()
     {
         Play.StartEdited("6+3", ("Game/SingleGame/SingleGame6/Game6_1PassConfig.json",
             "\"TargetMin\": 10, \"TargetMax\": 20, \"FormTargetCount\": 3, \"InterfereCount\": 5",
@@ -161,7 +161,8 @@ public class Game6Tests
             }
         });
 
-        Assert.True(play.Wait(System.TimeSpan.FromSeconds(30)));
+        Assert.Same(play, await Task.WhenAny(play, Task.Delay(30000)));
+        await play;
         Assert.Equal(10, (int)Play.LastSettle()["rightcount"]);
     }
 }
