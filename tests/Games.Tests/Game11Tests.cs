@@ -74,8 +74,8 @@ public class Game11Tests
     [Fact]
     public void ASequenceThroughZeroIsTappedPastIt()
     {
-        Play.StartEdited("11+1", ("Game/SingleGame/SingleGame11/Game11_1PassConfig.json",
-            "\"StartingNumber\": 1, \"Eequidiffer\": 1", "\"StartingNumber\": -1, \"Eequidiffer\": 1"));
+        Play.StartEdited("11+1", "Game/SingleGame/SingleGame11/Game11_1PassConfig.json",
+            "\"StartingNumber\": 1, \"Eequidiffer\": 1", "\"StartingNumber\": -1, \"Eequidiffer\": 1");
         Play.Run("wait 1");
         Assert.Equal(new[] { -1, 0, 1, 2 }, Terms().OrderBy(n => n));
 

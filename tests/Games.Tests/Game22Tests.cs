@@ -79,8 +79,8 @@ public class Game22Tests
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try
         {
-            Play.StartEdited("22+1", ("Game/SingleGame/SingleGame22/Game22_1PassConfig.json",
-                "\"RoundId\": 1, \"ObserveTime\": 2,", "\"RoundId\": 1, \"ObserveTime\": \"1.5\","));
+            Play.StartEdited("22+1", "Game/SingleGame/SingleGame22/Game22_1PassConfig.json",
+                "\"RoundId\": 1, \"ObserveTime\": 2,", "\"RoundId\": 1, \"ObserveTime\": \"1.5\",");
             Play.Run("wait 1.5");
             Assert.Contains("bomb", Commands.Show(Game + "/Map/Grid"));
             Play.Run("wait 1.5");                 // 1.5 s, not 15 s

@@ -148,9 +148,9 @@ public class Game6Tests
     [Fact]
     public async Task TheLowestTargetOfThreePartsIsSplitEveryTime()
     {
-        Play.StartEdited("6+3", ("Game/SingleGame/SingleGame6/Game6_1PassConfig.json",
+        Play.StartEdited("6+3", "Game/SingleGame/SingleGame6/Game6_1PassConfig.json",
             "\"TargetMin\": 10, \"TargetMax\": 20, \"FormTargetCount\": 3, \"InterfereCount\": 5",
-            "\"TargetMin\": 6, \"TargetMax\": 6, \"FormTargetCount\": 3, \"InterfereCount\": 2"));
+            "\"TargetMin\": 6, \"TargetMax\": 6, \"FormTargetCount\": 3, \"InterfereCount\": 2");
         var play = Task.Run(() =>                 // a split that can never end freezes the game
         {
             Play.Run("wait 1");

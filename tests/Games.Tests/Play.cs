@@ -15,10 +15,10 @@ public static class Play
     }
 
     /// <summary>
-    /// Starts as Start does, on a copy of the tables in which each edit replaces a text of one table (a path under
-    /// StreamingAssets). The host's game loads 0.3 s after the start, from the copy.
+    /// Starts as Start does, on a copy of the tables in which one text of one table (a path under StreamingAssets)
+    /// is replaced. The host's game loads 0.3 s after the start, from the copy.
     /// </summary>
-    public static void StartEdited(string targetGameInfo, params (string table, string from, string to)[] edits)
+    public static void StartEdited(string targetGameInfo, string table, string from, string to)
     {
         Start(targetGameInfo);
         string tables = Application.streamingAssetsPath, copy = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString());
@@ -28,12 +28,9 @@ public static class Play
             Directory.CreateDirectory(Path.GetDirectoryName(target));
             File.Copy(file, target);
         }
-        foreach (var (table, from, to) in edits)
-        {
-            string path = Path.Combine(copy, table), text = File.ReadAllText(path);
-            Assert.Contains(from, text);
-            File.WriteAllText(path, text.Replace(from, to));
-        }
+        string path = Path.Combine(copy, table), text = File.ReadAllText(path);
+        Assert.Contains(from, text);
+        File.WriteAllText(path, text.Replace(from, to));
         Application.streamingAssetsPath = copy;
     }
 

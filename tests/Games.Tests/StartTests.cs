@@ -58,8 +58,8 @@ public class StartTests
     [Fact]
     public void LevelWithoutAWrongTapScoreLoadsAndTakesNothingForAWrongTap()
     {
-        Play.StartEdited("11+1", ("Game/SingleGame/SingleGame11/Game11_1Config.json",
-            "\"ClickRightScore\": 10, \"ClickWrongScore\": 2},", "\"ClickRightScore\": 10},"));
+        Play.StartEdited("11+1", "Game/SingleGame/SingleGame11/Game11_1Config.json",
+            "\"ClickRightScore\": 10, \"ClickWrongScore\": 2},", "\"ClickRightScore\": 10},");
         Play.Run("wait 1");
         Assert.DoesNotContain("数据加载异常！", Commands.Show("Canvas"));
 
