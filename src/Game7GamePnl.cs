@@ -112,7 +112,7 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
         isGroup = node.game7DataModel.currentConfig.Isgroup==0;
         // Fills the candidate values 1..palaceNum. A value of 0 marks an empty cell, so it never
         // clashes with a candidate.
-        CreateOrigina1Data();
+        CreateOriginalData();
         sudokuAllData = new int[palaceNum, palaceNum];
         // Clears the row, column and region item lists before CreateMap fills them again. Without
         // this, the items from the previous round would stay in the lists.
@@ -189,10 +189,10 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
             return;
         }
 
-        var deleNum = (int)(palaceNum * palaceNum) - knownNum;
+        var deleNum = palaceNum * palaceNum - knownNum;
         // Caps the number of cells to blank by the item count. For example, palaceNum 4 and
         // knownNum 6 give 16 - 6 = 10 cells to blank.
-        var min = Mathf.Min(deleNum, (int)((palaceNum * palaceNum)), items.Count);  // 取最小值  比较需要取消的格子数 剩余可用格子数 拼图格子数  确保需要取消的格子数一定 小于可用格子数
+        var min = Mathf.Min(deleNum, palaceNum * palaceNum, items.Count);  // 取最小值  比较需要取消的格子数 剩余可用格子数 拼图格子数  确保需要取消的格子数一定 小于可用格子数
         List<Game7Item> deleteList = new List<Game7Item>();   // 待取消列表
         bool isSucceed = false; // 是否成功
 
@@ -221,16 +221,16 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
             // The 4-wide grid pairs rows 0-1 and 2-3 and columns 0-1 and 2-3. A cell is blanked
             // only when the partner row and the partner column both hold the same answer in a cell
             // that is still marked.
-            if ((int)(palaceNum) == 4)   // 4号地图
+            if (palaceNum == 4)   // 4号地图
             {
                 for (int i = 0; i < items.Count; i++)
                 {
                     bool isSole = false;
-                    var isDeleteItem = items[i];
-                    if (deleteList.Contains(items[i]) || items[i].itemLvel == 0)
+                    var deleteItem = items[i];
+                    if (deleteList.Contains(items[i]) || items[i].itemLvel == ItemLevel.ItemOne)
                         continue;
 
-                    int row = isDeleteItem.row;
+                    int row = deleteItem.row;
                     // Swaps to the partner row of the same band, for example 2 becomes 3 and 3
                     // becomes 2.
                     if (row % 2 == 0)
@@ -245,9 +245,9 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
                     {
                         if (rowItems[row][j].answerNum == items[i].answerNum)
                         {
-                            if (rowItems[row][j].itemLvel != 0)
+                            if (rowItems[row][j].itemLvel != ItemLevel.ItemOne)
                             {
-                                isDeleteItem = rowItems[row][j];
+                                deleteItem = rowItems[row][j];
                                 isSole = true;
                                 break;
                             }
@@ -269,14 +269,14 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
                         {
                             if (columnItems[column][j].answerNum == items[i].answerNum)
                             {
-                                if (columnItems[column][j].itemLvel != 0)
+                                if (columnItems[column][j].itemLvel != ItemLevel.ItemOne)
                                 {
                                     // The matching cells in the partner row and column are also
                                     // set to ItemOne. Cells whose itemLvel is 0 are skipped by
                                     // every later check.
                                     deleteList.Add(items[i]);
                                     columnItems[column][j].itemLvel = ItemLevel.ItemOne;
-                                    isDeleteItem.itemLvel = ItemLevel.ItemOne;
+                                    deleteItem.itemLvel = ItemLevel.ItemOne;
                                     isSole = true;
                                     if (deleteList.Count == min)
                                     {
@@ -297,67 +297,67 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
             #region 6
             // The 6-wide grid groups rows in bands of three (0-2 and 3-5). Each row first checks
             // the nearer band neighbour, then the other one. Columns pair as 0-1, 2-3 and 4-5.
-            if ((int)(palaceNum) == 6)  // 6号地图
+            if (palaceNum == 6)  // 6号地图
             {
                 for (int i = 0; i < items.Count; i++)   // 进行筛选 - 0:0号位 1:3/4/5号位 2:1/2号位 3;3/4/5号格子 4:2/1号格子 5:5/4/3号格子
                 {
                     bool isSole = false;        // 唯一性
-                    var isDeleteItem = items[i];// 待取消格子
-                    if (deleteList.Contains(items[i]) || items[i].itemLvel == 0)    // 如果已选中格子 或者 待取消格子的level等于0 则跳过该格子
+                    var deleteItem = items[i];// 待取消格子
+                    if (deleteList.Contains(items[i]) || items[i].itemLvel == ItemLevel.ItemOne)    // 如果已选中格子 或者 待取消格子的level等于0 则跳过该格子
                         continue;
 
-                    int row = isDeleteItem.row;     
+                    int row = deleteItem.row;     
 
                     switch (row)
                     {
                         case 0:
-                            isSole = GetSoleRow(ref isDeleteItem , deleteList , row + 1);
+                            isSole = GetSoleRow(ref deleteItem , deleteList , row + 1);
 
                             if (!isSole)
                             {
-                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row + 2);
+                                isSole = GetSoleRow(ref deleteItem, deleteList, row + 2);
                             }
                             break;
                         case 1:
-                            isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 1);
+                            isSole = GetSoleRow(ref deleteItem, deleteList, row - 1);
 
                             if (!isSole)
                             {
 
-                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row + 1);
+                                isSole = GetSoleRow(ref deleteItem, deleteList, row + 1);
                             }
 
                             break;
                         case 2:
-                            isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 1);
+                            isSole = GetSoleRow(ref deleteItem, deleteList, row - 1);
 
                             if (!isSole)
                             {
-                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 2);
+                                isSole = GetSoleRow(ref deleteItem, deleteList, row - 2);
                             }
                             break;
                         case 3:
-                            isSole = GetSoleRow(ref isDeleteItem, deleteList, row + 1);
+                            isSole = GetSoleRow(ref deleteItem, deleteList, row + 1);
 
                             if (!isSole)
                             {
-                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row + 2);
+                                isSole = GetSoleRow(ref deleteItem, deleteList, row + 2);
                             }
                             break;
                         case 4:
-                            isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 1);
+                            isSole = GetSoleRow(ref deleteItem, deleteList, row - 1);
 
                             if (!isSole)
                             {
-                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row + 1);
+                                isSole = GetSoleRow(ref deleteItem, deleteList, row + 1);
                             }
                             break;
                         case 5:
-                            isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 1);
+                            isSole = GetSoleRow(ref deleteItem, deleteList, row - 1);
 
                             if (!isSole)
                             {
-                                isSole = GetSoleRow(ref isDeleteItem, deleteList, row - 2);
+                                isSole = GetSoleRow(ref deleteItem, deleteList, row - 2);
                             }
                             break;
                         default:
@@ -380,11 +380,11 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
                         {
                             if (columnItems[column][j].answerNum == items[i].answerNum)
                             {
-                                if (columnItems[column][j].itemLvel != 0)
+                                if (columnItems[column][j].itemLvel != ItemLevel.ItemOne)
                                 {
                                     deleteList.Add(items[i]);
                                     columnItems[column][j].itemLvel = ItemLevel.ItemOne;
-                                    isDeleteItem.itemLvel = ItemLevel.ItemOne;
+                                    deleteItem.itemLvel = ItemLevel.ItemOne;
                                     isSole = true;
                                     if (deleteList.Count == min)
                                     {
@@ -417,17 +417,17 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
 
     /// <summary>
     /// Returns true when the given row holds a cell with the same answer whose itemLvel is ItemTwo,
-    /// and hands that cell back in isDeleteItem.
+    /// and hands that cell back in deleteItem.
     /// </summary>
-    private bool GetSoleRow(ref Game7Item isDeleteItem, List<Game7Item> deleteList, int row)
+    private bool GetSoleRow(ref Game7Item deleteItem, List<Game7Item> deleteList, int row)
     {
         for (int i = 0; i < rowItems[row].Count; i++)
         {
-            if (rowItems[row][i].answerNum == isDeleteItem.answerNum)
+            if (rowItems[row][i].answerNum == deleteItem.answerNum)
             {
                 if (rowItems[row][i].itemLvel == ItemLevel.ItemTwo)
                 {
-                    isDeleteItem = rowItems[row][i];
+                    deleteItem = rowItems[row][i];
                     return true;
                 }
             }
@@ -453,8 +453,8 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
         {
             // Each list is keyed 0..palaceNum-1 and filled by CreateMap, so it must be called
             // after CreateMap.
-            Game7Item game7Item = Itemlists[i][Random.Range(0, (int)((palaceNum)))];
-            if (DeleteList.Contains(game7Item) || game7Item.itemLvel == 0)
+            Game7Item game7Item = Itemlists[i][Random.Range(0, palaceNum)];
+            if (DeleteList.Contains(game7Item) || game7Item.itemLvel == ItemLevel.ItemOne)
             {
 
             }
@@ -491,12 +491,12 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
         }
         isStart = false;
 
-        for (int i = 0; i < (int)(palaceNum); i++)   // i 纵坐标值
+        for (int i = 0; i < palaceNum; i++)   // i 纵坐标值
         {
-            for (int j = 0; j < (int)(palaceNum); j++)  // j 横坐标值
+            for (int j = 0; j < palaceNum; j++)  // j 横坐标值
             {
                 // Row-major index. For example, palaceNum 4 with row 2 and column 1 gives 9.
-                var index = (int)(palaceNum) * i + j;
+                var index = palaceNum * i + j;
                 Game7Item item;
                 if (index < items.Count)
                 {
@@ -541,22 +541,22 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
         }
 
         var grid = itemParent.GetComponent<GridLayoutGroup>();    // 获取当前地图格子
-        grid.constraintCount = (int)(palaceNum);    //  取值(为一行显示6/看棋盘大小输出行数是边长或者四到六)
+        grid.constraintCount = palaceNum;    //  取值(为一行显示6/看棋盘大小输出行数是边长或者四到六)
         // For palaceNum 3 the width is 3*230 + 2*3 = 696, below 900, so the cells use the fixed
         // 230 size. For 4 (929) and 6 (1398) the min returns 900, so the cells are scaled to fit.
-        if (Mathf.Min(gridMaxWidth, (int)((palaceNum) * cellMaxWidth + ((int)(palaceNum) - 1) * 3)) < 900)
+        if (Mathf.Min(gridMaxWidth, palaceNum * cellMaxWidth + (palaceNum - 1) * 3) < gridMaxWidth)
         {
-            grid.cellSize = new Vector2(230, 230);  // 数独地图单数字格子大小
+            grid.cellSize = new Vector2(cellMaxWidth, cellMaxWidth);  // 数独地图单数字格子大小
 
-            BgRt.sizeDelta = new Vector2(250 * (int)(palaceNum), 250 * (int)(palaceNum));
+            BgRt.sizeDelta = new Vector2(250 * palaceNum, 250 * palaceNum);
         }
         else
         {
             // With spacing 3 and palaceNum 6, the cell size is (900 + 3) / 6 = 150.5.
-            var p = (900 + grid.spacing.x) / ((int)(palaceNum));
-            grid.cellSize = new Vector2(p, p);
+            var cellSize = (gridMaxWidth + grid.spacing.x) / palaceNum;
+            grid.cellSize = new Vector2(cellSize, cellSize);
 
-            BgRt.sizeDelta = new Vector2(p * (int)(palaceNum) + 60f, p * (int)(palaceNum) + 65f);
+            BgRt.sizeDelta = new Vector2(cellSize * palaceNum + 60f, cellSize * palaceNum + 65f);
         }
 
         // Keeps the number bar as wide as the board background.
@@ -598,9 +598,9 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
             return;
         }
 
-        for (int i = 0; i < (int)(palaceNum); i++)
+        for (int i = 0; i < palaceNum; i++)
         {
-            for (int j = 0; j < (int)(palaceNum); j++)
+            for (int j = 0; j < palaceNum; j++)
             {
                 sudokuAllData[i, j] = 0;
             }
@@ -855,7 +855,7 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
         Vector2 currentPos = startpos;                  //  作为开始位置值
         for (int i = 0; i < palaceNum - 1; i++)          //  组长宽=参数的个数
         {
-            if (targetGroup.Count < (int)(palaceNum))
+            if (targetGroup.Count < palaceNum)
             {
                 List<Vector2> surplusList;   // 进行筛选后的毗邻的剩余位置表
                 if (isRandom)
@@ -942,9 +942,9 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
         }
 
         allSurplusBlock.Clear();                                         // 清除矩阵块列表
-        for (int i = 0; i < (int)(palaceNum); i++)                 // i是当前宫的  检测的边长
+        for (int i = 0; i < palaceNum; i++)                 // i是当前宫的  检测的边长
         {
-            for (int j = 0; j < (int)(palaceNum); j++)      //j 是当前组的边长
+            for (int j = 0; j < palaceNum; j++)      //j 是当前组的边长
             {
                 allSurplusBlock.Add(new Vector2(i, j));             // 矩阵块列表添加坐标值
             }
@@ -989,7 +989,7 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
             return;
         }
 
-        for (int i = 0; i < (int)(palaceNum); i++)
+        for (int i = 0; i < palaceNum; i++)
         {
             if (groupItems.ContainsKey(i))
             {
@@ -1001,7 +1001,7 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
             }
         }
 
-        for (int i = 0; i < (int)(palaceNum); i++)
+        for (int i = 0; i < palaceNum; i++)
         {
             if (rowItems.ContainsKey(i))
             {
@@ -1014,7 +1014,7 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
 
         }
 
-        for (int i = 0; i < (int)(palaceNum); i++)
+        for (int i = 0; i < palaceNum; i++)
         {
             if (columnItems.ContainsKey(i))
             {
@@ -1030,7 +1030,7 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
     /// <summary>
     /// 创建原始数据
     /// </summary>
-    private void CreateOrigina1Data()
+    private void CreateOriginalData()
     {
         if (CheckHotFixMethod())
         {
@@ -1039,7 +1039,7 @@ public  class Game7GamePnl : HotFixBaseInheritMono {
         }
 
         originalData.Clear();
-        for (int i = 0; i < (int)(palaceNum); i++)
+        for (int i = 0; i < palaceNum; i++)
         {
             originalData.Add(i + 1);
         }

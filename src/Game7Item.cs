@@ -279,7 +279,7 @@ public class Game7Item : HotFixBaseInheritMono
             InvokeHotFix();
             return;
         }
-        int totalc = page.game7DataModel.currentConfig.palaceNum;
+        int palaceNum = page.game7DataModel.currentConfig.palaceNum;
         Game7Item upItem;
         if (row == 0)
             lineUpImg.gameObject.SetActive(true);
@@ -287,16 +287,16 @@ public class Game7Item : HotFixBaseInheritMono
         {
             // Cells are children of itemParent in row-major order, so cell (r, c) is at index
             // r*palaceNum + c; with palaceNum 4, cell (2, 1) is child 9.
-            upItem = page.gamePnl.itemParent.GetChild((row - 1)*totalc+column).GetComponent<Game7Item>();
+            upItem = page.gamePnl.itemParent.GetChild((row - 1)*palaceNum+column).GetComponent<Game7Item>();
             lineUpImg.gameObject.SetActive(upItem.groupIndex != groupIndex);
         }
 
         Game7Item downItem;
-        if (row == totalc -1)
+        if (row == palaceNum -1)
             lineDownImg.gameObject.SetActive(true);
         else
         {
-            downItem = page.gamePnl.itemParent.GetChild((row + 1) * totalc + column).GetComponent<Game7Item>();
+            downItem = page.gamePnl.itemParent.GetChild((row + 1) * palaceNum + column).GetComponent<Game7Item>();
             lineDownImg.gameObject.SetActive(downItem.groupIndex != groupIndex);
         }
 
@@ -305,16 +305,16 @@ public class Game7Item : HotFixBaseInheritMono
             lineLeftImg.gameObject.SetActive(true);
         else
         {
-            leftItem = page.gamePnl.itemParent.GetChild( row * totalc + column - 1).GetComponent<Game7Item>();
+            leftItem = page.gamePnl.itemParent.GetChild( row * palaceNum + column - 1).GetComponent<Game7Item>();
             lineLeftImg.gameObject.SetActive(leftItem.groupIndex != groupIndex);
         }
 
         Game7Item rightItem;
-        if (column == totalc -1)
+        if (column == palaceNum -1)
             lineRightImg.gameObject.SetActive(true);
         else
         {
-            rightItem = page.gamePnl.itemParent.GetChild(row * totalc + column + 1).GetComponent<Game7Item>();
+            rightItem = page.gamePnl.itemParent.GetChild(row * palaceNum + column + 1).GetComponent<Game7Item>();
             lineRightImg.gameObject.SetActive(rightItem.groupIndex != groupIndex);
         }
     }
