@@ -272,8 +272,8 @@ public class Game22Node : SingleGameBase
 
         if (isPlaying)
         {
-            var clip = AudioManager.Instance.PlayTempSound("Game22Audio");
-            currcoroutine = StartCoroutine(PlaySoundOrStop(clip.clip.length,CallBack));
+            var audioSource = AudioManager.Instance.PlayTempSound("Game22Audio");
+            currcoroutine = StartCoroutine(PlaySoundOrStop(audioSource.clip.length,CallBack));
         }
     }
 

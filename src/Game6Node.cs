@@ -394,9 +394,9 @@ public class Game6Node : SingleGameBase
         if (isPlaying)
         {
             // The callback fires after the clip's length, that is, when the help voice ends.
-            var en = AudioManager.Instance.PlayTempSound("Game6Help", null, false);
+            var audioSource = AudioManager.Instance.PlayTempSound("Game6Help", null, false);
 
-            currcoroutine = StartCoroutine(PlaySoundOrStop(en.clip.length, callBack));
+            currcoroutine = StartCoroutine(PlaySoundOrStop(audioSource.clip.length, callBack));
         }
     }
 

@@ -39,8 +39,8 @@ public class Game6SnowFlake : HotFixBaseInheritMono
             GameQueue.Enqueue(obj);
         }
 
-        var a= GameQueue.Dequeue();
-        a.SetActive(true);
-        a.transform.position = new Vector3(50,Random.Range(1500f,1900f),0);
+        var flake= GameQueue.Dequeue();
+        flake.SetActive(true);
+        flake.transform.position = new Vector3(50,Random.Range(1500f,1900f),0);
     }
 }

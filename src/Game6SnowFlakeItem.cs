@@ -33,22 +33,22 @@ public class Game6SnowFlakeItem : HotFixBaseInheritMono
     void CreatCaItem()
     {
         var obj = GetSnowItem();
-        var aniConmpent = obj.GetComponent<CommonAnimationNew>();
+        var anim = obj.GetComponent<CommonAnimationNew>();
         var sizeF = Random.Range(0.3f, sizeMax);
         var angle = Random.Range(angleMin, angleMax);
         // White, with an alpha of 0 to 99 on the 0 to 255 byte scale.
         obj.GetComponent<Image>().color = new Color32(255,255,255, (byte)Random.Range(0,100));
         var pose = Random.Range(poseMin, poseMax);
         obj.transform.localScale = new Vector2(sizeF, sizeF);
-        aniConmpent.pointAnimationList[0].playTime = pose;
-        aniConmpent.angleAnimationList[0].playTime = angle;
+        anim.pointAnimationList[0].playTime = pose;
+        anim.angleAnimationList[0].playTime = angle;
         obj.transform.position = startPos.position + new Vector3(Random.Range(-wight, wight), 0);
 
-        aniConmpent.pointAnimationList[0].pointList[0] = obj.transform.position;
+        anim.pointAnimationList[0].pointList[0] = obj.transform.position;
         var newPos= GetPos(obj.transform.position);
         // The end point takes x from where the line through the start point meets y 0, and y from
         // the start height pushed down by a further 100.
-        aniConmpent.pointAnimationList[0].pointList[1] = new Vector3(newPos.x,newPos.y - obj.transform.position.y-100, obj.transform.position.z);
+        anim.pointAnimationList[0].pointList[1] = new Vector3(newPos.x,newPos.y - obj.transform.position.y-100, obj.transform.position.z);
         obj.gameObject.SetActive(true);
     }
 
@@ -93,13 +93,13 @@ public class Game6SnowFlakeItem : HotFixBaseInheritMono
     /// Returns where a line of slope k through the point crosses y 0, e.g. point (10, 20) with k 2
     /// gives (0, 0); with k 0 it keeps x.
     /// </summary>
-    Vector2 GetPos(Vector2 vector2)
+    Vector2 GetPos(Vector2 point)
     {
-        var magicValue = vector2.y - k * vector2.x;
+        var intercept = point.y - k * point.x;
         if (k==0)
         {
-            return new Vector2(vector2.x,0);
+            return new Vector2(point.x,0);
         }
-        return new Vector2(-magicValue / k,0);
+        return new Vector2(-intercept / k,0);
     }
 }

@@ -247,8 +247,8 @@ public class Game7Node : SingleGameBase
             StopCoroutine(currcoroutine);
         if ( gamePnl.IsPlay)
         {
-            AudioSource a = AudioManager.Instance.PlayTempSound("Game7Help");
-            currcoroutine = StartCoroutine(PlaySoundOrStop(a.clip.length, callback));
+            AudioSource audioSource = AudioManager.Instance.PlayTempSound("Game7Help");
+            currcoroutine = StartCoroutine(PlaySoundOrStop(audioSource.clip.length, callback));
         }
     }
 
