@@ -39,7 +39,7 @@ public class BaseTeaching : HotFixBaseInheritMono
         // A value of -1 is passed to start the timer; the settle report reads its current time
         // later.
         Timer.StartTime(-1);
-        UGUIEventListener.Get(BtnMenu).onClick = BackPrefass;
+        UGUIEventListener.Get(BtnMenu).onClick = BackPress;
         teachingNode = NodeManager.GetNode<GameTeachingNode>();
         if (btn_Skip)
         {
@@ -64,7 +64,7 @@ public class BaseTeaching : HotFixBaseInheritMono
 
     }
 
-    private void BackPrefass(GameObject go)
+    private void BackPress(GameObject go)
     {
         EternalGameObject.Instance.GameBackPress();
     }

@@ -152,15 +152,15 @@ public class EternalGameObject : MonoBehaviour
     public void LoadGame() //加载第三方传入的游戏信息
     {
         AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.rensavel.wlzgchild.WlzgTool");
-        string stringInfo = androidJavaClass.CallStatic<string>("getTargetGameInfo");
-        string[] stringInfoStr = stringInfo.Split('+');
+        string gameInfo = androidJavaClass.CallStatic<string>("getTargetGameInfo");
+        string[] gameInfoParts = gameInfo.Split('+');
         // The 0.3 s delay gives the pages opened in Start time to come up before the game node
         // loads.
-        if (stringInfoStr.Length == 2)
+        if (gameInfoParts.Length == 2)
             UIUtils.DelayExecuteAction(0.3f, () =>
             {
                 // A part that is not an integer makes int.Parse throw inside the delayed action.
-                SingleGameRootNode.LoadGame(int.Parse(stringInfoStr[0]), int.Parse(stringInfoStr[1]),
+                SingleGameRootNode.LoadGame(int.Parse(gameInfoParts[0]), int.Parse(gameInfoParts[1]),
                     int.MaxValue);
             });
     }

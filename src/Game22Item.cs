@@ -138,7 +138,7 @@ public class Game22Item : HotFixBaseInheritMono
     /// <summary>
     /// Only the success case changes anything; a false argument leaves the end cell as it was.
     /// </summary>
-    internal void setResultWrong(bool isSuccess)
+    internal void SetResult(bool isSuccess)
     {
         if (isSuccess)
         {

@@ -12,12 +12,12 @@ public class Game22MapData : HotFixBase
         JsonData _JD = SingleGameManager.Instance.GetGameJsonData("Game22MapDataConfig");
         for (int i = 0; i < _JD.Count; i++)
         {
-            var _game7mdm = new Game22MapDataModel();
-            _game7mdm.mapConfigId = int.Parse(_JD[i].TryGetString("MapConfigId", ""));
-            _game7mdm.bombsNum = int.Parse(_JD[i].TryGetString("BombsNum", ""));
-            _game7mdm.mapData = new List<string>(_JD[i].TryGetString("MapData", "").Split(',')).ConvertAll(x => int.Parse(x));
+            var _mapDataModel = new Game22MapDataModel();
+            _mapDataModel.mapConfigId = int.Parse(_JD[i].TryGetString("MapConfigId", ""));
+            _mapDataModel.bombsNum = int.Parse(_JD[i].TryGetString("BombsNum", ""));
+            _mapDataModel.mapData = new List<string>(_JD[i].TryGetString("MapData", "").Split(',')).ConvertAll(x => int.Parse(x));
 
-            gmdms.Add(_game7mdm);
+            gmdms.Add(_mapDataModel);
         }
     }
 

@@ -134,7 +134,7 @@ public class Game22MapManager : HotFixBaseInheritMono
 
         gameMap.SetGridLayoutGroupData(gmm, gridGroup);
 
-        Game22MapDataModel _game7mdm;
+        Game22MapDataModel _mapDataModel;
 
         // Cells are pooled. Extra cells from a larger earlier map are only hidden, and new ones
         // are made only when the pool runs short.
@@ -151,26 +151,26 @@ public class Game22MapManager : HotFixBaseInheritMono
                 // Row-major index: on a 4-column map, row 2 column 1 is 9, which matches the order
                 // of mapData.
                 int _index = j * gmm.mapColumn + i;
-                Game22Item _ItemPf;
+                Game22Item _item;
                 if (_index >= allItems.Count)
                 {
-                    _ItemPf = Instantiate(game7ItemPf, gridGroup.transform);
-                    allItems.Add(_ItemPf);
+                    _item = Instantiate(game7ItemPf, gridGroup.transform);
+                    allItems.Add(_item);
                 }
                 else
                 {
-                    _ItemPf = allItems[_index];
+                    _item = allItems[_index];
                 }
-                nowItems.Add(_ItemPf);
-                _ItemPf.Init(j, i);
+                nowItems.Add(_item);
+                _item.Init(j, i);
             }
         }
 
         // Cell codes are 0 empty, 1 bomb, 2 start, 3 end; mapData must hold at least
         // mapRow*mapColumn entries.
-        _game7mdm = mapData.GetTargetMapData(page.game22DataModel.currentConfig.mapConfigId, page.game22DataModel.currentConfig.bombNum);
+        _mapDataModel = mapData.GetTargetMapData(page.game22DataModel.currentConfig.mapConfigId, page.game22DataModel.currentConfig.bombNum);
 
-        if(_game7mdm == null)
+        if(_mapDataModel == null)
         {
             TipManager.Instance.OpenTip(TipType.AlertTip, "MapData Error!!", 0f, () => { });
             return nowItems;
@@ -178,22 +178,22 @@ public class Game22MapManager : HotFixBaseInheritMono
 
         for (int i = 0; i < gmm.mapRow * gmm.mapColumn; i++)
         {
-            if (_game7mdm.mapData[i] == 0)
+            if (_mapDataModel.mapData[i] == 0)
             {
                 continue;
             }
-            else if (_game7mdm.mapData[i] == 1)
+            else if (_mapDataModel.mapData[i] == 1)
             {
                 nowItems[i].SetBomb();
                 // currentBombItems is never cleared here, so it keeps collecting bombs across
                 // rounds.
                 page.map.currentBombItems.Add(nowItems[i]);
             }
-            else if (_game7mdm.mapData[i] == 2)
+            else if (_mapDataModel.mapData[i] == 2)
             {
                 nowItems[i].SetStartImg();
             }
-            else if (_game7mdm.mapData[i] == 3)
+            else if (_mapDataModel.mapData[i] == 3)
             {
                 nowItems[i].SetEndImg();
 

@@ -75,7 +75,7 @@ public class Game22Node : SingleGameBase
         {
             AudioManager.Instance.PlayTempSound("GameWrong");
 
-            map.CurrEndItem.setResultWrong(false);
+            map.CurrEndItem.SetResult(false);
 
             WrongAnim.lastEndAction = () =>
             {
@@ -111,7 +111,7 @@ public class Game22Node : SingleGameBase
         {
             AudioManager.Instance.PlayTempSound("Shining");
 
-            map.CurrEndItem.setResultWrong(true);
+            map.CurrEndItem.SetResult(true);
 
             RightAnim.lastEndAction = () =>
             {
@@ -256,9 +256,9 @@ public class Game22Node : SingleGameBase
         {
             // A negative maxWrongCount means no limit on wrong answers. Otherwise the round ends
             // once allWrongCount goes above it.
-            bool isWrongMaxThreeTime = gameModel.gameConfig.commonConfig.maxWrongCount >= 0 ?
+            bool isOverMaxWrongCount = gameModel.gameConfig.commonConfig.maxWrongCount >= 0 ?
                 gameModel.allWrongCount > gameModel.gameConfig.commonConfig.maxWrongCount : false;
-            return gameRoot.IsEnableFailure() && isWrongMaxThreeTime;
+            return gameRoot.IsEnableFailure() && isOverMaxWrongCount;
         }
     }
 
