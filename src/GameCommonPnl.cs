@@ -55,14 +55,14 @@ public class GameCommonPnl : HotFixBaseInheritMono
     private void Start()
     {
         UGUIEventListener.Get(btnSoundOpen).onClick = OpenSound;
-        UGUIEventListener.Get(btnMenu).onClick = BackPrecess;
+        UGUIEventListener.Get(btnMenu).onClick = BackPress;
         
     }
 
     private void Update()
     {
         if (gameRootNode.currentGame)
-            if (((Component)imgCountdownTimerBar).gameObject.activeInHierarchy)
+            if (imgCountdownTimerBar.gameObject.activeInHierarchy)
             {
                 // Fraction of time left; a gameTime of 0 in the config gives an infinite or NaN
                 // fill.
@@ -70,7 +70,7 @@ public class GameCommonPnl : HotFixBaseInheritMono
             }
     }
 
-    private void BackPrecess(GameObject go)
+    private void BackPress(GameObject go)
     {
         EternalGameObject.Instance.GameBackPress();
     }
@@ -98,7 +98,7 @@ public class GameCommonPnl : HotFixBaseInheritMono
     {
         gameNameText.text = SingleGameManager.Instance.gameName;
         RefreshCommonTop(gameId, gameMode, failSwitch);
-        if(((Component)txtTargetScore).gameObject.activeInHierarchy)
+        if(txtTargetScore.gameObject.activeInHierarchy)
             txtTargetScore.text = gameRootNode.currentGame.gameModel.gameConfig.commonConfig.targetScore.ToString();
         ResetTimer();
         countdownTimer.allLength = gameRootNode.currentGame.gameModel.gameConfig.commonConfig
@@ -132,7 +132,7 @@ public class GameCommonPnl : HotFixBaseInheritMono
     private void RefreshCommonTop(int gameId, GameMode gameMode, bool failSwitch)
     {
         gameCommonTop = new GameCommonTop(gameId, gameMode, failSwitch);
-        ((Component) gameTimer).gameObject.SetActive(gameCommonTop.showGameTimer);
+        gameTimer.gameObject.SetActive(gameCommonTop.showGameTimer);
         score.SetActive(gameCommonTop.showScore);
         targetScore.SetActive(gameCommonTop.showTargetScore);
         wrongCount.SetActive(gameCommonTop.showWrongCount);
@@ -142,12 +142,12 @@ public class GameCommonPnl : HotFixBaseInheritMono
 
     public void RefreshTopData()
     {
-        if (((Component) txtScore).gameObject.activeInHierarchy)
+        if (txtScore.gameObject.activeInHierarchy)
         {
             txtScore.text = GameModel.currentScore.ToString();
         }
 
-        if (((Component) txtWrongCount).gameObject.activeInHierarchy)
+        if (txtWrongCount.gameObject.activeInHierarchy)
         {
             txtWrongCount.text =
                 $"{GameModel.allWrongCount}/{GameModel.gameConfig.commonConfig.maxWrongCount}";
@@ -156,7 +156,7 @@ public class GameCommonPnl : HotFixBaseInheritMono
         // A positive target score drives the bar by score, e.g. 30 of 120 gives 0.25; otherwise it
         // follows round progress.
         if (GameModel.gameConfig.commonConfig.targetScore > 0 &&
-            ((Component) imgProgressBar).gameObject.activeInHierarchy)
+            imgProgressBar.gameObject.activeInHierarchy)
         {
             imgProgressBar.fillAmount = GameModel.currentScore * 1f / GameModel.gameConfig.commonConfig.targetScore;
         }
@@ -232,25 +232,25 @@ public class GameCommonPnl : HotFixBaseInheritMono
     /// </summary>
     public Timer GetCurrentTimer()
     {
-        if (((Component) gameTimer).gameObject.activeInHierarchy) return gameTimer;
-        if (((Component) countdownTimer).gameObject.activeInHierarchy) return countdownTimer;
+        if (gameTimer.gameObject.activeInHierarchy) return gameTimer;
+        if (countdownTimer.gameObject.activeInHierarchy) return countdownTimer;
         return null;
     }
 
     public void StartTimer()
     {
-        if (((Component) gameTimer).gameObject.activeInHierarchy) gameTimer.StartTime();
-        if (((Component) countdownTimer).gameObject.activeInHierarchy) countdownTimer.StartTime();
+        if (gameTimer.gameObject.activeInHierarchy) gameTimer.StartTime();
+        if (countdownTimer.gameObject.activeInHierarchy) countdownTimer.StartTime();
     }
 
     public void ResetTimer()
     {
-        if (((Component) gameTimer).gameObject.activeInHierarchy)
+        if (gameTimer.gameObject.activeInHierarchy)
         {
             gameTimer.ResetTimer();
         }
 
-        if (((Component) countdownTimer).gameObject.activeInHierarchy)
+        if (countdownTimer.gameObject.activeInHierarchy)
         {
             countdownTimer.ResetTimer();
         }
@@ -258,15 +258,15 @@ public class GameCommonPnl : HotFixBaseInheritMono
 
     public void StopTimer()
     {
-        if (((Component) gameTimer).gameObject.activeInHierarchy) gameTimer.PauseTime();
-        if (((Component) countdownTimer).gameObject.activeInHierarchy) countdownTimer.PauseTime();
+        if (gameTimer.gameObject.activeInHierarchy) gameTimer.PauseTime();
+        if (countdownTimer.gameObject.activeInHierarchy) countdownTimer.PauseTime();
     }
 
 
     public float GetCurrentTime()
     {
-        if (((Component) gameTimer).gameObject.activeInHierarchy) return gameTimer.currentTime;
-        if (((Component) countdownTimer).gameObject.activeInHierarchy) return countdownTimer.currentTime;
+        if (gameTimer.gameObject.activeInHierarchy) return gameTimer.currentTime;
+        if (countdownTimer.gameObject.activeInHierarchy) return countdownTimer.currentTime;
         return 0;
     }
 

@@ -142,12 +142,12 @@ public class GameConfig : HotFixBase
             // -1 for all types.
             if (clickRightScore.Contains(":"))
             {
-                string[] assembly = clickRightScore.Split('|');
-                foreach (var str in assembly)
+                string[] entries = clickRightScore.Split('|');
+                foreach (var entry in entries)
                 {
-                    string[] score = str.Split(':');
+                    string[] typeAndScore = entry.Split(':');
                     // A duplicate type key makes Add throw.
-                    gameCommonConfig.clickRightScoreDic.Add(int.Parse(score[0]), int.Parse(score[1]));
+                    gameCommonConfig.clickRightScoreDic.Add(int.Parse(typeAndScore[0]), int.Parse(typeAndScore[1]));
                 }
             }
             else
@@ -160,11 +160,11 @@ public class GameConfig : HotFixBase
             string clickWrongScore = json.TryGetString("ClickWrongScore", "0");
             if (clickWrongScore.Contains(":"))
             {
-                string[] assembly = clickWrongScore.Split('|');
-                foreach (var str in assembly)
+                string[] entries = clickWrongScore.Split('|');
+                foreach (var entry in entries)
                 {
-                    string[] score = str.Split(':');
-                    gameCommonConfig.clickWrongScoreDic.Add(int.Parse(score[0]), int.Parse(score[1]));
+                    string[] typeAndScore = entry.Split(':');
+                    gameCommonConfig.clickWrongScoreDic.Add(int.Parse(typeAndScore[0]), int.Parse(typeAndScore[1]));
                 }
             }
             else

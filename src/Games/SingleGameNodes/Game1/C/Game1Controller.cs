@@ -36,13 +36,13 @@ namespace Games.SingleGameNodes.Game1.C
             yield return WaitForUtils.WaitFrame;
             foreach (var item in _instantiatedItems)
             {
-                var rectTransform = item.transform;
-                var itemBgTransform = rectTransform.GetChild(0);
+                var itemTransform = item.transform;
+                var itemBgTransform = itemTransform.GetChild(0);
                 var iconTransform = itemBgTransform.GetChild(0);
                 var itemBg = (RectTransform)itemBgTransform;
                 var icon = (RectTransform)iconTransform;
-                var brewRect = (RectTransform)rectTransform;
-                itemBg.sizeDelta = brewRect.sizeDelta;
+                var itemRect = (RectTransform)itemTransform;
+                itemBg.sizeDelta = itemRect.sizeDelta;
                 // Icons follow the cell size but are capped at 350 units per side.
                 if (itemBg.sizeDelta.x < 7 * 50)
                 {
@@ -114,7 +114,7 @@ namespace Games.SingleGameNodes.Game1.C
                     _instantiatedItems.Add(item);
                     _displayedItems.Add(item);
                     item.Controller = this;
-                    item.Color = itemModel.ColorIndex;
+                    item.ColorIndex = itemModel.ColorIndex;
                     item.TextureIndex = itemModel.TextureIndex;
                     item.RotateType = itemModel.RotateType;
 
@@ -243,11 +243,11 @@ namespace Games.SingleGameNodes.Game1.C
                 // Half of ItemCount rounded up, e.g. 9 items gives 5 and 8 items gives 4; each
                 // clockwise or counterclockwise group that will be added takes one slot away from
                 // the pairCount budget.
-                var itemCountPerPair = (Model.RoundConfig.ItemCount + 1) / 2;
-                var pairCount = itemCountPerPair - (clockwiseItemCount == 0 ? 0 : 1) - (counterclockwiseItemCount == 0 ? 0 : 1);
-                // Random.Range with ints excludes the upper bound, so count1 is in 2..pairCount;
+                var maxPairCount = (Model.RoundConfig.ItemCount + 1) / 2;
+                var pairCount = maxPairCount - (clockwiseItemCount == 0 ? 0 : 1) - (counterclockwiseItemCount == 0 ? 0 : 1);
+                // Random.Range with ints excludes the upper bound, so modelCount is in 2..pairCount;
                 // pairCount must be at least 2 or the range is empty.
-                var count1 = Random.Range(2, pairCount + 1);
+                var modelCount = Random.Range(2, pairCount + 1);
                 items.AddRange(colors.Multiply(textures, (colorIndex, textureIndex) => new Game1ItemModel
                 {
                     ColorIndex = colorIndex,
@@ -256,7 +256,7 @@ namespace Games.SingleGameNodes.Game1.C
                     Count = 0,
                     IsAnswer = false,
                     HasRotatedSiblings = false
-                }).TakeRandom(count1));
+                }).TakeRandom(modelCount));
 
                 // The answer is the only model with Count 1; every other model ends with Count 2
                 // or more, so exactly one tile is unique.

@@ -41,7 +41,7 @@ namespace Games.SingleGameNodes.Game1.V
 
         #region 对外公开的方法
 
-        public int Color
+        public int ColorIndex
         {
             set
             {

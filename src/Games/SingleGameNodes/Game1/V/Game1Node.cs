@@ -51,12 +51,11 @@ namespace Games.SingleGameNodes.Game1.V
         public override bool IsRoundOver(bool isRightAction)
         {
             // 当前游戏是否结束(是通过错误次数来判断还是通过轮次数来判断)
-                var returnValue = true;
             // With failure enabled, a right tap ends play once the score reaches a positive target
             // and the state has left GamePlaying; a wrong tap ends it when wrong taps exceed a
             // non-negative maximum, e.g. a maximum of 2 ends on the third.
             var isEnableFailure = gameRoot.IsEnableFailure();
-                if (isEnableFailure == returnValue)
+                if (isEnableFailure)
                 {
                     return isRightAction ? gameRoot.curGameState != SingleGameStatu.GamePlaying && (gameModel.gameConfig.commonConfig.targetScore > 0 && gameModel.currentScore >= gameModel.gameConfig.commonConfig.targetScore) 
                         : gameModel.gameConfig.commonConfig.maxWrongCount >= 0 && gameModel.allWrongCount > gameModel.gameConfig.commonConfig.maxWrongCount;
