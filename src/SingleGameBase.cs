@@ -67,7 +67,7 @@ public abstract class SingleGameBase : HotFixBaseInheritMono {
 
         _languageConfig =
             SingleGameManager.Instance.GetGameJsonData("Game" + gameModel.gameConfig.commonConfig.gameId +
-                                                       "LanguageConfig");
+                                                       ConfigConstantUtils.LanguageConfig);
         _audioConfig =
             SingleGameManager.Instance.GetGameJsonData("Game" + gameModel.gameConfig.commonConfig.gameId +
                                                        ConfigConstantUtils.AudioConfig);
@@ -209,9 +209,9 @@ public abstract class SingleGameBase : HotFixBaseInheritMono {
         }
 
         //判断方式3：失败关卡--可出错且无时间限制    
-        bool isErrorCount = gameModel.gameConfig.commonConfig.maxWrongCount >= 0 &&
-                            gameModel.allWrongCount > gameModel.gameConfig.commonConfig.maxWrongCount;
-        return gameRoot.IsEnableFailure() && isErrorCount;
+        bool isOverMaxWrongCount = gameModel.gameConfig.commonConfig.maxWrongCount >= 0 &&
+                                   gameModel.allWrongCount > gameModel.gameConfig.commonConfig.maxWrongCount;
+        return gameRoot.IsEnableFailure() && isOverMaxWrongCount;
     }
     /// <summary>
     /// 获取关卡星星数量
@@ -372,8 +372,8 @@ public abstract class SingleGameBase : HotFixBaseInheritMono {
             //isLoop == 0 不循环，isLoop == 1 ，循环
             bool loop = isLoop == "0" ? false : true;
             float pitchValue = float.Parse(pitch, CultureInfo.InvariantCulture);
-            float playHelpTime = float.Parse(playTime, CultureInfo.InvariantCulture);
-            return AudioManager.Instance.PlayTempSound(audioName, assetName, loop, pitchValue, playHelpTime);
+            float playTimeValue = float.Parse(playTime, CultureInfo.InvariantCulture);
+            return AudioManager.Instance.PlayTempSound(audioName, assetName, loop, pitchValue, playTimeValue);
         }
         else {
             return null;

@@ -143,10 +143,8 @@ public class SingleGameManager : HotFixBaseInheritMono
     {
         // Reads "Game{id}_1Config", finds the row whose "Level" equals level as text, and reads
         // its "Teach" flag.
-        bool isTeach = MiscUtils.MathJsonByIndex(GetGameJsonDataByGameId("Game" + gameId + "_1Config", gameId),
+        return MiscUtils.MathJsonByIndex(GetGameJsonDataByGameId("Game" + gameId + "_1Config", gameId),
             level.ToString(), "Level").TryGetBoolBy_1_0("Teach");
-
-        return isTeach;
     }
 
     private void OnDestroy()

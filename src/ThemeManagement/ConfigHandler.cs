@@ -74,15 +74,15 @@ namespace ThemeManagement
                 var result   = 0;
                 // Set by the first config found in any list, so the first count seeds the minimum
                 // instead of the starting 0.
-                var tagValue = false;
+                var isSeeded = false;
                 
                 // Every list below repeats the same seed-then-min step. A new config list needs
                 // both a block here and a line in ApplyTheme.
                 foreach (var config in rectTransformConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -93,9 +93,9 @@ namespace ThemeManagement
                 
                 foreach (var config in colorConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -106,9 +106,9 @@ namespace ThemeManagement
                 
                 foreach (var config in gradientColorConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -119,9 +119,9 @@ namespace ThemeManagement
                 
                 foreach (var config in rawImageConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -132,9 +132,9 @@ namespace ThemeManagement
                 
                 foreach (var config in imageConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -145,9 +145,9 @@ namespace ThemeManagement
                 
                 foreach (var config in sequenceAnimationConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -158,9 +158,9 @@ namespace ThemeManagement
                 
                 foreach (var config in textConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -171,9 +171,9 @@ namespace ThemeManagement
                 
                 foreach (var config in multilingualTextConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -184,9 +184,9 @@ namespace ThemeManagement
                 
                 foreach (var config in graphicOutLineConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -197,9 +197,9 @@ namespace ThemeManagement
                 
                 foreach (var config in stringOwnerConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -210,9 +210,9 @@ namespace ThemeManagement
                 
                 foreach (var config in commonAnimationNewConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -223,9 +223,9 @@ namespace ThemeManagement
                 
                 foreach (var config in colorOwnerConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
@@ -236,9 +236,9 @@ namespace ThemeManagement
                 
                 foreach (var config in behaviourConfigs)
                 {
-                    if (!tagValue)
+                    if (!isSeeded)
                     {
-                        tagValue = true;
+                        isSeeded = true;
                         result   = config.Themes.Count;
                     }
                     else
