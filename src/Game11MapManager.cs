@@ -94,7 +94,6 @@ public class Game11MapManager : HotFixBaseInheritMono {
 
         // Cells are taken from a pool of earlier items, and extras are made only when the new map
         // needs more than any earlier one.
-        Vector2Int clickPos = new Vector2Int(gmm.mapRow / 2, (gmm.mapRow % 2 == 0 ? 1 : 0));
         for (int i = 0; i < items.Count; i++) {
 
             items[i].gameObject.SetActive(false);

@@ -104,7 +104,6 @@ namespace Games.SingleGameNodes.Game1.C
             View.itemsContainer.constraintCount = lineItemCount;
 
             var totalItemModels = GetSubRoundItemModels();
-            var itemSum = totalItemModels.Aggregate(0, (sum, itemModel) => sum + itemModel.Count);
 
             foreach (var itemModel in totalItemModels)
             {
